@@ -1,0 +1,81 @@
+/// <summary>
+/// Shotgun controller: one round per shot from a pool of 120, with no magazine, reload or cooldown.
+/// </summary>
+[System.Serializable]
+public class sparoraycastM37 : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GUITexture shoot;
+    public UnityEngine.Camera camera1;
+    public UnityEngine.Texture crosshairs;
+    public UnityEngine.RaycastHit hit;
+    public bool sparo = true;
+    public int munizioni = 120;
+
+    public virtual void Awake()
+    {
+        this.shoot = ((UnityEngine.GUITexture)UnityEngine.GameObject.Find("shoot").guiTexture);
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        {
+            var touchEnumerator = ((UnityEngine.Touch[])(UnityEngine.Input.touches)).GetEnumerator();
+            while (touchEnumerator.MoveNext())
+            {
+                UnityEngine.Touch t = ((UnityEngine.Touch)(touchEnumerator.Current));
+                // Fires when a finger lifts, tested at the position where it lifted, so every tap
+                // that ends over the button fires.
+                if ((t.phase == UnityEngine.TouchPhase.Ended))
+                {
+                    if (((UnityEngine.GUIElement)this.shoot).HitTest(((UnityEngine.Vector3)(t.position))))
+                    {
+                        if ((this.munizioni >= 1))
+                        {
+                            ((UnityEngine.Animation)this.animation).Play("fire");
+                            ((UnityEngine.AudioSource)this.audio).Play();
+                            this.ShootFunction();
+                            this.munizioni--;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void OnGUI()
+    {
+        // A 25x25 crosshair with its top-left corner at the screen centre.
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))), ((float)((UnityEngine.Screen.height / 2))), 25f, 25f), this.crosshairs);
+    }
+
+    public virtual void ShootFunction()
+    {
+        // Viewport (0.5, 0.5) is the same centre point the pistol uses. This raycast has no
+        // distance limit.
+        UnityEngine.Ray ray = this.camera1.ViewportPointToRay(new UnityEngine.Vector3(0.5f, 0.5f, 0f));
+        if (UnityEngine.Physics.Raycast(ray, out this.hit))
+        {
+            // The name match is exact and case-sensitive: "Zombie" and "zombie" reach different
+            // components, and "(Clone)" names match neither.
+            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie")
+            {
+                healtzombierayenemy1 h = ((healtzombierayenemy1)(((healtzombierayenemy1)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(healtzombierayenemy1))))))) as healtzombierayenemy1;
+                h.damagepistol();
+            }
+
+            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "zombie")
+            {
+                healtzombieray h2 = ((healtzombieray)(((healtzombieray)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(healtzombieray))))))) as healtzombieray;
+                h2.damagepistol();
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,37 @@
+/// <summary>
+/// Sends "Enemydeath" to obj and every child of obj, once, when this component starts.
+/// </summary>
+[System.Serializable]
+public class EnemyDeathBroadcaster : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Transform obj;
+
+    public virtual void Start()
+    {
+        this.obj.BroadcastMessage("Enemydeath");
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}
+
+[System.Serializable]
+public class testray : UnityEngine.MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,28 @@
+[System.Serializable]
+public class triggerporta : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Only colliders tagged "Player" count. Entering plays the default clip and leaving plays
+    /// "portachiusanew".
+    /// </summary>
+    public virtual void OnTriggerEnter(UnityEngine.Collider other)
+    {
+        if ((((UnityEngine.Component)other).tag == "Player"))
+        {
+            ((UnityEngine.Animation)this.animation).Play();
+        }
+    }
+
+    public virtual void OnTriggerExit(UnityEngine.Collider other)
+    {
+        if ((((UnityEngine.Component)other).tag == "Player"))
+        {
+            ((UnityEngine.Animation)this.animation).Play("portachiusanew");
+            UnityEngine.Debug.Log("Fuoriiiiiiii");
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections;
+using UnityEngine;
+[Serializable]
+public class zombie : MonoBehaviour
+{
+    public Transform target;
+    public bool isChasing;
+    public bool isAttacking;
+    public NavMeshAgent NavComponent;
+    public Transform thisObject;
+    public int stopDistance;
+    public bool isInTeleporter;
+    public int minSpeedWalk;
+    public int maxSpeedWalk;
+    public int minSpeedRun;
+    public int maxSpeedRun;
+    public int minSpeedAttack;
+    public int maxSpeedAttack;
+    public bool isRunner;
+    public int curSpeed;
+    public string moveAnimName;
+    public string walkAnimName;
+    public string runAnimName;
+    public string attackAnimName;
+    public string idleAnimName;
+    public int timeToAttack;
+
+    public zombie()
+    {
+        isChasing = true;
+    }
+
+    public virtual void Awake()
+    {
+        thisObject = transform;
+    }
+
+    public virtual void Start()
+    {
+        bool flag = true;
+        target = GameObject.FindWithTag("Player").transform;
+        NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
+        // Exactly one of the two branches runs, so curSpeed and moveAnimName are always set.
+        // Integer Random.Range excludes the maximum, so a min of 2 and a max of 5 give 2 to 4.
+        if (isRunner == flag)
+        {
+            curSpeed = UnityEngine.Random.Range(minSpeedRun, maxSpeedRun);
+            moveAnimName = runAnimName;
+        }
+        if (!isRunner)
+        {
+            curSpeed = UnityEngine.Random.Range(minSpeedWalk, maxSpeedWalk);
+            moveAnimName = walkAnimName;
+        }
+        NavComponent.speed = curSpeed;
+    }
+
+    public virtual void Update()
+    {
+        bool flag = true;
+        float num = Vector3.Distance(target.position, thisObject.position);
+        // The agent stops at the same distance that switches the zombie to attacking below.
+        NavComponent.stoppingDistance = stopDistance;
+        // These two checks are complementary, so every frame sets one state. At exactly
+        // stopDistance the zombie attacks.
+        if (!(num > (float)stopDistance))
+        {
+            isChasing = false;
+            isAttacking = true;
+        }
+        if (!(num <= (float)stopDistance))
+        {
+            isChasing = true;
+            isAttacking = false;
+        }
+        if (isChasing == flag)
+        {
+            NavComponent.SetDestination(target.position);
+            NavComponent.Resume();
+            thisObject.animation.CrossFade(moveAnimName);
+        }
+        if (!isChasing)
+        {
+            NavComponent.Stop();
+            if (!isAttacking)
+                thisObject.animation.CrossFade(idleAnimName);
+        }
+        if (isAttacking == flag)
+        {
+            // StartCoroutine returns at the first yield, so StopAttacking is sent in the same
+            // frame as IsAttacking.
+            BroadcastMessage("IsAttacking");
+            thisObject.animation.CrossFade(attackAnimName);
+            StartCoroutine(waitFunction());
+            BroadcastMessage("StopAttacking");
+        }
+    }
+
+    public virtual IEnumerator waitFunction()
+    {
+        yield return new WaitForSeconds((float)timeToAttack);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using UnityEngine;
+[Serializable]
+public class zombie2 : MonoBehaviour
+{
+    public Transform target;
+    public bool isChasing;
+    public bool isAttacking;
+    public NavMeshAgent NavComponent;
+    public Transform thisObject;
+    public int stopDistance;
+    public bool isInTeleporter;
+    public int minSpeedWalk;
+    public int maxSpeedWalk;
+    public int minSpeedRun;
+    public int maxSpeedRun;
+    public int minSpeedAttack;
+    public int maxSpeedAttack;
+    public bool isRunner;
+    public int curSpeed;
+    public string moveAnimName;
+    public string walkAnimName;
+    public string runAnimName;
+    public string attackAnimName;
+    public string idleAnimName;
+    public int timeToAttack;
+    /// <summary>
+    /// distanza is static and shared by every zombie2, so the last one to update in a frame sets
+    /// it. It holds a boxed float that zombie2anim reads.
+    /// </summary>
+    [NonSerialized]
+    public static object distanza;
+
+    public zombie2()
+    {
+        isChasing = true;
+    }
+
+    public virtual void Awake()
+    {
+        thisObject = transform;
+    }
+
+    public virtual void Start()
+    {
+        bool flag = true;
+        target = GameObject.FindWithTag("Player").transform;
+        NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
+        // Speed follows the same rule as in zombie, but no animation is chosen here because
+        // zombie2anim plays them from the shared distance.
+        if (isRunner == flag)
+            curSpeed = UnityEngine.Random.Range(minSpeedRun, maxSpeedRun);
+        if (!isRunner)
+            curSpeed = UnityEngine.Random.Range(minSpeedWalk, maxSpeedWalk);
+        NavComponent.speed = curSpeed;
+    }
+
+    public virtual void Update()
+    {
+        bool flag = true;
+        float num = Vector3.Distance(target.position, thisObject.position);
+        NavComponent.stoppingDistance = stopDistance;
+        // The distance is published every frame before the chase and attack checks.
+        distanza = num;
+        if (!(num > (float)stopDistance))
+        {
+            isChasing = false;
+            isAttacking = true;
+        }
+        if (!(num <= (float)stopDistance))
+        {
+            isChasing = true;
+            isAttacking = false;
+        }
+        if (isChasing == flag)
+        {
+            NavComponent.SetDestination(target.position);
+            NavComponent.Resume();
+        }
+        if (!isChasing)
+        {
+            NavComponent.Stop();
+        }
+        if (isAttacking == flag)
+        {
+            // StopAttacking follows IsAttacking in the same frame, because the wait coroutine does
+            // not delay this method.
+            BroadcastMessage("IsAttacking");
+            StartCoroutine(waitFunction());
+            BroadcastMessage("StopAttacking");
+        }
+    }
+
+    public virtual IEnumerator waitFunction()
+    {
+        yield return new WaitForSeconds((float)timeToAttack);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class zombiefinal2 : MonoBehaviour
+{
+	public Transform target;
+	public int healtzombie = 150;
+	public bool isChasing = true;
+	public bool isAttacking = false;
+	public NavMeshAgent NavComponent;
+	public Transform thisObject;
+	public int stopDistance = 0;
+	public bool isInTeleporter = false;
+	public int minSpeedWalk = 0;
+	public int maxSpeedWalk = 0;
+	public int minSpeedRun = 0;
+	public int maxSpeedRun = 0;
+	public int minSpeedAttack = 0;
+	public int maxSpeedAttack = 0;
+	public bool isRunner = false;
+	public int curSpeed = 0;
+	public string moveAnimName = null;
+	public string walkAnimName = null;
+	public string runAnimName = null;
+	public string attackAnimName = null;
+	public string idleAnimName = null;
+	public int timeToAttack = 0;
+	public string damageAnimName = null;
+	public string deathAnimName = null;
+	public UnityScript.Lang.Array walkarray = new UnityScript.Lang.Array(new object[]{"walk01", "walk02", "walk03", "walk04", "walk05", "walk06"});
+	public System.Object randomwalk = null;
+	public UnityScript.Lang.Array attackarray = new UnityScript.Lang.Array(new object[]{"attack01", "attack02", "attack03"});
+	public System.Object randomattack = null;
+	public int curDistance;
+	public bool deathplayed = false;
+	public Transform vomit;
+	public RaycastHit hit;
+	void  Awake (){
+		this.thisObject = this.transform;
+	}
+public int fireRate = 2;
+
+float nextFire;
+
+	void  Start (){
+		
+bool z = true;
+// Int Range excludes 5, so randomwalk is 0..4 and the branch for 5 never runs.
+this.randomwalk = UnityEngine.Random.Range(0, 5);
+// Only 0 or 1 is returned, so attack03 is never picked.
+this.randomattack = UnityEngine.Random.Range(0, 2);
+this.target = GameObject.FindWithTag("Player").transform;
+this.NavComponent = (NavMeshAgent)((this.thisObject as Component).GetComponent(typeof(NavMeshAgent)));
+// curSpeed and moveAnimName are set for runners but the agent speed below comes only from
+// randomwalk.
+if ((this.isRunner == z))
+{
+	this.curSpeed = UnityEngine.Random.Range(this.minSpeedRun, this.maxSpeedRun);
+	this.moveAnimName = this.runAnimName;
+}
+if (((int)randomwalk == 0))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(2f, 6f);
+}
+if (((int)randomwalk == 1))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(2f, 6f);
+}
+if (((int)randomwalk == 2))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(1f, 2f);
+}
+if (((int)randomwalk == 3))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(1f, 5f);
+}
+if (((int)randomwalk == 4))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(1f, 5f);
+}
+if (((int)randomwalk == 5))
+{
+	this.NavComponent.speed = UnityEngine.Random.Range(2f, 5f);
+}
+}
+	void  Update (){
+		
+bool z = true;
+// Distance is truncated to an int before comparing with stopDistance.
+this.curDistance = (int)(Vector3.Distance(this.target.position, this.thisObject.position));
+this.NavComponent.stoppingDistance = ((float)this.stopDistance);
+
+Debug.Log(this.deathplayed);
+if ((this.curDistance <= this.stopDistance))
+{
+	this.isChasing = false;
+	this.isAttacking = true;
+}
+
+if ((this.curDistance > this.stopDistance))
+{
+	this.isChasing = true;
+	this.isAttacking = false;
+}
+if ((this.isChasing == z && this.deathplayed == false))
+{
+
+	// Chase the target
+	this.NavComponent.SetDestination(this.target.position);
+	this.NavComponent.Resume();
+	(this.vomit as Component).particleEmitter.emit = false;
+	this.animation.CrossFade(((string)this.walkarray[((int)this.randomwalk)]));
+}
+
+// The idle branch cannot run: when not chasing, the checks above always set isAttacking to true.
+if ((this.isChasing == false))
+{
+	this.NavComponent.Stop();
+	if ((this.isAttacking == false))
+	{
+		this.thisObject.animation.CrossFade(this.idleAnimName);
+	}
+}
+
+if ((this.isAttacking == z && this.deathplayed == false))
+{
+	// IsAttacking and StopAttacking are sent within the same frame, so receivers see both every
+	// attacking frame.
+	this.BroadcastMessage("IsAttacking");
+
+	this.thisObject.LookAt(this.target);
+	(this.vomit as Component).particleEmitter.emit = true;
+	this.animation.CrossFade(((string)this.attackarray[((int)this.randomattack)]));
+	this.StartCoroutine(this.waitFunction());
+
+	// At most one vomit hit every fireRate seconds, two by default.
+	if ((Time.time > this.nextFire))
+	{
+		this.nextFire = Time.time + this.fireRate;
+        Ray ray = new Ray(this.transform.position, this.transform.forward);  
+        // The ray starts at this object's pivot and only the first collider it meets counts, so
+        // anything in between blocks the hit.
+        Physics.Raycast(ray, out hit);  
+
+        // Only a collider tagged Player takes damage; it must also carry applicadamage or the call
+        // below throws.
+        if(hit.collider != null && hit.collider.gameObject.tag.ToString () == "Player" ) {
+
+        	applicadamage scriptplayer = (applicadamage)(hit.collider.gameObject.GetComponent (typeof(applicadamage)));
+
+        	scriptplayer.vomit();
+
+		}
+		
+	}
+	this.BroadcastMessage("StopAttacking");
+}
+if ((this.healtzombie <= 0 && this.deathplayed == false))
+{
+	this.StartCoroutine(this.death());
+}
+}
+
+public IEnumerator waitFunction (){
+yield return new WaitForSeconds(((float)this.timeToAttack));
+}
+
+public void  damagepistol (){
+// Three pistol hits empty the default 150 health.
+this.healtzombie -= 50;
+// The hit animation is skipped on the lethal shot so the death animation is not overridden.
+if ((this.healtzombie > 0))
+{
+this.thisObject.animation.Play(this.damageAnimName);
+}
+}
+
+public IEnumerator death (){
+(this.vomit as Component).particleEmitter.emit = false;
+this.thisObject.collider.enabled = false;
+// Set before the first yield so Update never starts death twice.
+this.deathplayed = true;
+// Matching stopDistance to the current distance keeps the chase branch from firing during death.
+this.stopDistance = this.curDistance;
+this.target = GameObject.FindWithTag("Player").transform;
+(this.target as Component).BroadcastMessage("Enemydeath", 1);
+this.thisObject.animation.Play(this.deathAnimName);
+// Three seconds let the death animation play before the object is removed.
+yield return new WaitForSeconds(((int)3));
+UnityEngine.Object.Destroy(this.gameObject);
+}
+}
