@@ -121,7 +121,7 @@ public class zombiefinal4 : MonoBehaviour {
 	}
 	
 	// DANNO CON PISTOLA CORPO
-	IEnumerator damagepistol (){
+	public IEnumerator damagepistol (){
 		
 		
 		  // Damage per hit, body/head: pistol 15/20, AK47 5/20, AEK 10/30, SPAS12 15/30. Body hits
@@ -140,7 +140,7 @@ public class zombiefinal4 : MonoBehaviour {
 	}
 	
 	// DANNO CON PISTOLA TESTA
-	IEnumerator PistolHeadDamage (){
+	public IEnumerator PistolHeadDamage (){
 		
 		
 		  healtzombie -= 20; // sottrae vita ;
@@ -155,7 +155,7 @@ public class zombiefinal4 : MonoBehaviour {
 	}
 	
 	// DANNO CON AK47 CORPO
-	IEnumerator damageak47 (){
+	public IEnumerator damageak47 (){
 		
 		
 		  healtzombie -= 5; // sottrae vita ;
@@ -169,7 +169,7 @@ public class zombiefinal4 : MonoBehaviour {
 		  }
 		  
 	// DANNO CON AK47 TESTA
-	IEnumerator Ak47HeadDamage (){
+	public IEnumerator Ak47HeadDamage (){
 		
 		
 		  healtzombie -= 20; // sottrae vita ;
@@ -183,7 +183,7 @@ public class zombiefinal4 : MonoBehaviour {
 		  }	  
 	
 	// DANNO CON AEK
-	IEnumerator AekDamage (){
+	public IEnumerator aek (){
 		
 		
 		  healtzombie -= 10; // sottrae vita ;
@@ -196,7 +196,7 @@ public class zombiefinal4 : MonoBehaviour {
 		  }
 		  
 	// DANNO CON AEK TESTA	  
-	IEnumerator aekHeadDamage (){
+	public IEnumerator aekHeadDamage (){
 		
 		
 		  healtzombie -= 30; // sottrae vita ;
@@ -210,7 +210,7 @@ public class zombiefinal4 : MonoBehaviour {
 		  }	  
 	
 	// DANNO CON SPAS12 CORPO
-	IEnumerator damagespas12 (){
+	public IEnumerator damagespas12 (){
 		
 		
 		  healtzombie -= 15; // sottrae vita ;
@@ -223,7 +223,7 @@ public class zombiefinal4 : MonoBehaviour {
 	}
 	
 	// DANNO CON LO SPAS12 TESTA 
-	IEnumerator spas12HeadDamage (){
+	public IEnumerator spas12HeadDamage (){
 		
 		
 		  healtzombie -= 30; // sottrae vita;
