@@ -73,7 +73,7 @@ public class UziGun : MonoBehaviour
     public virtual void OnGUI()
     {
         // Clip rounds are 30 minus colpisparati. For example, 12 shots from 200 show 18/188.
-        GUI.Label(new Rect(0.0f, (float)(Screen.height - 125), 100.0f, 100.0f), "" + "AK47:" + (30 - colpisparati) + "/" + munizioni, HUDStile);
+        GUI.Label(new Rect(0.0f, (float)(Screen.height - 125), 100.0f, 100.0f), "" + "UZI:" + (30 - colpisparati) + "/" + munizioni, HUDStile);
         if (shootim)
             GUI.DrawTexture(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), 5.0f, 5.0f), crosshairs);
         else

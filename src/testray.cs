@@ -8,7 +8,7 @@ public class EnemyDeathBroadcaster : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        this.obj.BroadcastMessage("Enemydeath");
+        this.obj.BroadcastMessage("Enemydeath", 1);
     }
 
     public virtual void Update()

@@ -44,11 +44,11 @@ this.money = (moneySCR)(UnityEngine.Object.FindObjectOfType(typeof(moneySCR)));
 this.audio.clip = this.audioarray[UnityEngine.Random.Range(0, 2)];
 this.audio.Play();
 this.demageplayer = GameObject.Find("Capsule").transform;
-// Random.Range with int arguments excludes the upper bound, so randomwalk is always 0..4; the
-// speed branch for 5 never runs and walk06 is never chosen.
-this.randomwalk = UnityEngine.Random.Range(0, 5);
-// Int Range(0, 2) yields only 0 or 1, so attack03 is never picked.
-this.randomattack = UnityEngine.Random.Range(0, 2);
+// Random.Range with int arguments excludes the upper bound, so randomwalk is 0..5: every walk
+// name and speed branch can be chosen.
+this.randomwalk = UnityEngine.Random.Range(0, 6);
+// Int Range(0, 3) yields 0 to 2, so every attack name can be picked.
+this.randomattack = UnityEngine.Random.Range(0, 3);
 this.target = GameObject.FindWithTag("Player").transform;
 this.NavComponent = (NavMeshAgent)((this.thisObject as Component).transform.GetComponent(typeof(NavMeshAgent)));
 if (((int)this.randomwalk == 0))

@@ -48,10 +48,10 @@ float nextFire;
 	void  Start (){
 		
 bool z = true;
-// Int Range excludes 5, so randomwalk is 0..4 and the branch for 5 never runs.
-this.randomwalk = UnityEngine.Random.Range(0, 5);
-// Only 0 or 1 is returned, so attack03 is never picked.
-this.randomattack = UnityEngine.Random.Range(0, 2);
+// Int Range excludes 6, so randomwalk is 0..5: every walk name and speed branch can be chosen.
+this.randomwalk = UnityEngine.Random.Range(0, 6);
+// 0 to 2 is returned, so every attack name can be picked.
+this.randomattack = UnityEngine.Random.Range(0, 3);
 this.target = GameObject.FindWithTag("Player").transform;
 this.NavComponent = (NavMeshAgent)((this.thisObject as Component).GetComponent(typeof(NavMeshAgent)));
 // curSpeed and moveAnimName are set for runners but the agent speed below comes only from

@@ -35,7 +35,7 @@ public class zombiefinal3 : MonoBehaviour {
         demageplayer = GameObject.Find("Capsule").transform;
         // The int Random.Range gives 0 to 4.
         randomwalk = Random.Range(0, 5);
-        randomattack = Random.Range(0, 2);
+        randomattack = Random.Range(0, 3);
         target = GameObject.FindWithTag("Player").transform;
         NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
         // Each enemy gets its own speed between 6 and 8.
@@ -69,8 +69,8 @@ public class zombiefinal3 : MonoBehaviour {
 
         if (isAttacking == condizionale && !deathplayed) {
             thisObject.LookAt(target);
-            // randomattack is 0 or 1 (the int Random.Range excludes its maximum), so only the
-            // first two attack names are picked.
+            // randomattack is 0 to 2 (the int Random.Range excludes its maximum), so any of the
+            // three attack names is picked.
             thisObject.animation.CrossFade((string)attackarray[(int)randomattack]);
 
             // This throttles damage to one "zombie3" message per fireRate seconds (1.3 by

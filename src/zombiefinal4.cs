@@ -48,10 +48,10 @@ public class zombiefinal4 : MonoBehaviour {
 		
 		//variabili random movimenti
 			demageplayer = GameObject.Find("Capsule").transform;
-	 		// Integer Random.Range excludes its maximum, so this index is 0 to 4, randomattack is
-	 		// 0 to 1 and meleerandom is 0 to 3.
-	 		randomwalk = Random.Range(0, 5);
-		 	randomattack = Random.Range(0, 2);
+	 		// Integer Random.Range excludes its maximum, so this index is 0 to 5, randomattack is
+	 		// 0 to 2 and meleerandom is 0 to 3.
+	 		randomwalk = Random.Range(0, 6);
+		 	randomattack = Random.Range(0, 3);
 	 		meleerandom = Random.Range(0, 4);
 	 		// meleearray needs at least four entries.
 	 		meleearray[(int)meleerandom].active = true; //random attivazione melee
