@@ -186,6 +186,7 @@ namespace UnityEngine
             }
         }
 
+        public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
         public Transform root { get { return ReferenceEquals(parentTransform, null) ? this : parentTransform.root; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
