@@ -103,7 +103,7 @@ public class AekRifle : MonoBehaviour {
 				colpicaricatore=25;
 			}
 			
-			if((munizioni<25)&&(munizioni>0)){
+			else if((munizioni<25)&&(munizioni>0)){
 				colpicaricatore=munizioni;
 				munizioni=0;
 			}

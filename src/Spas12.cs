@@ -106,7 +106,7 @@ public class Spas12 : MonoBehaviour {
 			}
 		// With a reserve under 8, everything left is loaded: a reserve of 5 becomes a magazine of
 		// 5 and a reserve of 0. A reserve of 0 leaves the magazine untouched.
-		if(munizioni<8 && munizioni>0)
+		else if(munizioni<8 && munizioni>0)
 			{
 			colpicaricatore = munizioni;
 				munizioni = 0;

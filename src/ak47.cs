@@ -131,7 +131,7 @@ public class ak47 : MonoBehaviour {
 		
 		// Partial reserve is moved entirely into the magazine, e.g. 12 in reserve gives 12 loaded
 		// and 0 left. The magazine is overwritten rather than topped up.
-		if(munizioni < 30 && munizioni > 0){
+		else if(munizioni < 30 && munizioni > 0){
 			colpicaricatore = munizioni;
 			munizioni = 0;
 		}

@@ -128,7 +128,7 @@ public class sparoraycast : UnityEngine.MonoBehaviour
             this.colpicaricatore = 8;
         }
 
-        if (((this.munizioni < 8) 
+        else if (((this.munizioni < 8) 
                     && (this.munizioni > 0)))
         {
             this.colpicaricatore = this.munizioni;
