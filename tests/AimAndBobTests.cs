@@ -3,16 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // J7 aiming by touches on the real "aim" button, J8 bob and sway from the move pad's Joystick.
-public class AimAndBobTests : Play
+public class AimAndBobTests : InTheCity
 {
-    readonly Levels.City city;
-
-    public AimAndBobTests()
-    {
-        city = new Levels.City();
-        city.spawner.enabled = false;
-    }
-
     static void Push(Joystick pad, float x, float y, int frames)
     {
         Vector2 centre = pad.guiTexture.pixelInset.center;

@@ -24,10 +24,9 @@ public abstract class Play : IDisposable
 
     protected static string Shown(string start) { return Host.screen.Select(s => s.text).FirstOrDefault(t => t != null && t.StartsWith(start)); }
 
-    // The city with its spawner off and the pistol put away, and the gun script T held under the camera.
+    // The pistol put away and the gun script T held under the city's camera.
     protected static T Gun<T>(Levels.City city, params string[] clips) where T : MonoBehaviour
     {
-        city.spawner.enabled = false;
         city.pistol.gameObject.active = false;
         var gun = Levels.Child(typeof(T).Name, city.camera, Vector3.zero);
         gun.AddComponent<AudioSource>();
@@ -73,5 +72,17 @@ public abstract class Play : IDisposable
     {
         city.camera.transform.LookAt(target);
         Touch(city.shoot, phase);
+    }
+}
+
+// Tests in the city level, with its spawner off.
+public abstract class InTheCity : Play
+{
+    protected readonly Levels.City city;
+
+    protected InTheCity()
+    {
+        city = new Levels.City();
+        city.spawner.enabled = false;
     }
 }

@@ -2,16 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // J12: the player's life, pickups, death and best round, in the city level.
-public class PlayerTests : Play
+public class PlayerTests : InTheCity
 {
-    readonly Levels.City city;
-
-    public PlayerTests()
-    {
-        city = new Levels.City();
-        city.spawner.enabled = false;
-    }
-
     GameObject Pickup(string tag)
     {
         var pickup = new GameObject(tag) { tag = tag };

@@ -2,16 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // J13: the shops and the weapon bag, in the city level.
-public class ShopTests : Play
+public class ShopTests : InTheCity
 {
-    readonly Levels.City city;
-
-    public ShopTests()
-    {
-        city = new Levels.City();
-        city.spawner.enabled = false;
-    }
-
     static GameObject Hidden(GameObject button)
     {
         button.active = false;

@@ -2,12 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // J1-J6: the guns held under the city's camera, fired by touches on the real "shoot" button.
-public class WeaponTests : Play
+public class WeaponTests : InTheCity
 {
-    readonly Levels.City city;
-
-    public WeaponTests() { city = new Levels.City(); }
-
     zombiefinal Zombie(Vector3 position)
     {
         var zombie = Object.Instantiate(city.zombie, position, Quaternion.identity);
@@ -27,7 +23,6 @@ public class WeaponTests : Play
     [Fact]
     public void PistolTapHitsTheZombieAndTheEighthShotReloads()
     {
-        city.spawner.enabled = false;
         var zombie = Zombie(new Vector3(0, 0, 30));
         Wait(0.4f);
         Shoot(city, zombie.transform);
@@ -45,7 +40,6 @@ public class WeaponTests : Play
     [Fact]
     public void PistolDropsTapsTooSoonDuringReloadOrOffTheButton()
     {
-        city.spawner.enabled = false;
         Wait(0.4f);
         Touch(city.shoot, TouchPhase.Began);
         Touch(city.shoot, TouchPhase.Began);
@@ -70,7 +64,6 @@ public class WeaponTests : Play
     [Fact]
     public void PistolDamageFollowsTheNameHitAndTheHeadsRoot()
     {
-        city.spawner.enabled = false;
         var clone = Zombie(new Vector3(0, 0, 20));
         var second = Still<zombiefinal2>("Zombie2", new Vector3(20, 0, 0));
         var third = Still<zombiefinal3>("Zombie3", new Vector3(-20, 0, 0));
