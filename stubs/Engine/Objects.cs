@@ -43,7 +43,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -52,7 +51,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool active { get { return activeSelf; } set { activeSelf = value; } }
         public bool activeInHierarchy
         {
@@ -85,7 +83,6 @@ namespace UnityEngine
         public void SendMessage(string name) { Host.Send(this, name, false, null, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string name, object value) { Host.Send(this, name, true, value, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string name, object value, SendMessageOptions options) { Host.Send(this, name, true, value, options, false); }
-        public void SendMessage(string name, SendMessageOptions options) { Host.Send(this, name, false, null, options, false); }
         public void BroadcastMessage(string name) { Host.Send(this, name, false, null, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string name, object value) { Host.Send(this, name, true, value, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string name, SendMessageOptions options) { Host.Send(this, name, false, null, options, true); }
@@ -103,7 +100,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
