@@ -57,9 +57,9 @@ namespace UnityEngine
             foreach (var c in Host.Active<Collider>())
             {
                 Vector3 toCentre = c.transform.position - ray.origin;
-                float along = Vector3.Dot(toCentre, ray.direction);
-                float miss = toCentre.magnitude * toCentre.magnitude - along * along;
-                if (!c.enabled || toCentre.magnitude <= c.radius || along <= 0 || miss > c.radius * c.radius) continue;
+                float gap = toCentre.magnitude, along = Vector3.Dot(toCentre, ray.direction);
+                float miss = gap * gap - along * along;
+                if (!c.enabled || gap <= c.radius || along <= 0 || miss > c.radius * c.radius) continue;
                 float distance = along - (float)Math.Sqrt(c.radius * c.radius - miss);
                 if (distance > maxDistance || (found && distance >= hitInfo.distance)) continue;
                 hitInfo = new RaycastHit { collider = c, distance = distance, point = ray.origin + ray.direction * distance };
@@ -85,10 +85,17 @@ namespace UnityEngine
         public static GUISkin skin;
         static Vector2 origin;
 
-        static Rect Show(Rect position, string text)
+        // A rectangle given inside the current window, in screen GUI coordinates.
+        static Rect Shift(Rect position)
         {
             position.x += origin.x;
             position.y += origin.y;
+            return position;
+        }
+
+        static Rect Show(Rect position, string text)
+        {
+            position = Shift(position);
             Host.screen.Add(new Host.Shown { rect = position, text = text });
             return position;
         }
@@ -104,8 +111,7 @@ namespace UnityEngine
 
         public static string TextField(Rect position, string text, int maxLength)
         {
-            var shifted = new Rect(position.x + origin.x, position.y + origin.y, position.width, position.height);
-            if (Host.typed != null && Clicked(shifted))
+            if (Host.typed != null && Clicked(Shift(position)))
                 text = Host.typed.Length > maxLength ? Host.typed.Substring(0, maxLength) : Host.typed;
             Show(position, text);
             return text;
