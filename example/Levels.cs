@@ -77,7 +77,7 @@ public static class Levels
             var ads = new GameObject("ads").AddComponent<AdsStandIn>();
             var wave = new GameObject("TextWave");
             banner = wave.AddComponent<TextMesh>();
-            Clips(wave, "wave", "3").clip = Blank<AnimationClip>("wave");
+            Clips(wave, "wave", "2").clip = Blank<AnimationClip>("wave");
             zombie = Zombie("Zombie");
 
             player = new GameObject("Capsule") { tag = "Player" };

@@ -11,15 +11,13 @@ public class aizombie : MonoBehaviour {
 		Vector3 endPos = other.transform.position;
 		transform.LookAt(endPos);
 		
-		// The step is 8% of the target's world coordinates times the speed, not of the gap between
-		// the two objects.
-		float dx = (endPos.x-endPos.x*0.92f)*SpeedX;
+		// The step is 8% of the gap between the two objects times the speed.
+		float dx = (endPos.x-startPos.x)*0.08f*SpeedX;
 		int dy = 0;
-		float dz = (endPos.z-endPos.z*0.92f)*SpeedZ;
+		float dz = (endPos.z-startPos.z)*0.08f*SpeedZ;
 		
-		// Translate in Self space after LookAt moves along the zombie's own axes, toward where it
-		// faces.
-		transform.Translate(dx,dy,dz,Space.Self);
+		// Translate in world space, toward the target.
+		transform.Translate(dx,dy,dz,Space.World);
 		
 		float dist = Vector3.Distance(startPos, endPos);
 		print("Distanza tra "+startPos+" e "+endPos+" = "+dist);

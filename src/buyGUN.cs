@@ -116,10 +116,7 @@ public class buyGUN : MonoBehaviour {
 			buyAmmo.active = false;
 			
 		
-		// The "No Money" text is cleared only when the money is at most the price.
-		if(moneynow <= gunsmoney[ngun]){
-			((TextMesh)seeHUDTEXT.GetComponent(typeof(TextMesh))).text = "";
-		}
+		((TextMesh)seeHUDTEXT.GetComponent(typeof(TextMesh))).text = "";
 	}
 	
 	

@@ -64,19 +64,21 @@ public class cambiaarma : MonoBehaviour {
 
 				countweapon+= 1;
 				
-				// Wraps the index so slots cycle 0,1,2,3,0. Empty slots are not skipped, so every
-				// slot must be filled.
+				// Wraps the index so slots cycle 0,1,2,3,0, passing over empty slots (slot 0 is
+				// always filled).
+				do{
 				if(courrentweapon >= 3){
 					courrentweapon = -1;
 				}
 				
 				
 				courrentweapon+= 1;
+				}while(weaponbag[courrentweapon] == null);
 				weaponbag[courrentweapon].active = true;
 				
 				// Only the selected slot stays active.
 				for(int i = 0; i <= 3; i++){
-					if(i != courrentweapon){
+					if(i != courrentweapon && weaponbag[i] != null){
 					weaponbag[i].active = false;
 					}
 				}
@@ -91,14 +93,13 @@ public class cambiaarma : MonoBehaviour {
 				
 			for(int i = 0; i <= 3; i++){
 				if(weaponbag[i] == null){
-					// Puts the weapon in the first empty slot. The inner loop reaches the other
-					// slots, which then need weapons assigned.
+					// Puts the weapon in the first empty slot and hides the other filled slots.
 					weaponbag[i] = allweapons[numberweaponbuy];
 					weaponbag[i].active = true;
 					
 					
 					for(int j = 0; j <= 3; j++){
-					if(j != i){
+					if(j != i && weaponbag[j] != null){
 					weaponbag[j].active = false;
 					}
 				}

@@ -44,6 +44,11 @@ public class ShopTests : InTheCity
         city.money.money = 150;
         Wait(0.1f);
         Assert.True(seller.buy.active);
+        seller.transform.position = new Vector3(50, 0, 50);
+        Wait(0.1f);
+        Assert.Equal("", hud.text);
+        seller.transform.position = new Vector3(0, 0, 0.5f);
+        Wait(0.1f);
         Touch(seller.buy.gameObject, TouchPhase.Ended);
         Assert.False(city.pistol.gameObject.active);
         Assert.True(ak.gameObject.active);
@@ -90,7 +95,7 @@ public class ShopTests : InTheCity
     }
 
     [Fact]
-    public void WeaponBagFillsTheEmptySlotAndCyclesTheFour()
+    public void WeaponBagFillsTheFirstEmptySlotAndSwitchesPassOverEmptySlots()
     {
         var switcher = Levels.Button("cambiaarma", new Rect(300, 300, 80, 80));
         var buy = Levels.Button("Buy", new Rect(400, 300, 80, 80));
@@ -98,16 +103,18 @@ public class ShopTests : InTheCity
         for (int i = 0; i < 4; i++) weapons[i] = Hidden(Levels.Child("weapon" + i, city.camera, Vector3.zero)).transform;
         var bag = new GameObject("bag").AddComponent<cambiaarma>();
         bag.allweapons = weapons;
-        bag.weaponbag = new[] { null, weapons[1], weapons[2], null };
-        bag.numberweaponbuy = 3;
+        bag.weaponbag = new Transform[4];
+        bag.numberweaponbuy = 1;
         Host.Frame();
         Assert.True(weapons[0].active);
         Touch(buy, TouchPhase.Ended);
-        Assert.Same(weapons[3], bag.weaponbag[3]);
-        Assert.Equal(new[] { false, false, false, true }, System.Array.ConvertAll(weapons, w => w.active));
-        Touch(switcher, TouchPhase.Ended);
+        Assert.Same(weapons[1], bag.weaponbag[1]);
         Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(weapons, w => w.active));
-        for (int i = 0; i < 3; i++) Touch(switcher, TouchPhase.Ended);
-        Assert.Equal(new[] { true, false, false, false }, System.Array.ConvertAll(weapons, w => w.active));
+        foreach (int shown in new[] { 1, 0, 1 })
+        {
+            Touch(switcher, TouchPhase.Ended);
+            Assert.Equal(shown, System.Array.FindIndex(weapons, w => w.active));
+            Assert.Single(weapons, w => w.active);
+        }
     }
 }

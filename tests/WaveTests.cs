@@ -30,6 +30,7 @@ public class WaveTests : Play
         Assert.True(city.banner.GetComponent<Animation>().IsPlaying("wave"));
         Wait(3f);
         Assert.Equal("", city.banner.text);
+        Assert.False(city.banner.GetComponent<Animation>().IsPlaying("wave"));
         Assert.Equal(5, city.spawner.forprefszombiekilled);
     }
 

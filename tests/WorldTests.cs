@@ -63,7 +63,7 @@ public class WorldTests : Play
         turret.gun = turret.gameObject;
         turret.transform.position = new Vector3(0, 0, -50);
         var target = Body("target", "Ennemi", new Vector3(10, 0, -50), false);
-        var score = new GameObject("score").AddComponent<Heard>();
+        var score = new GameObject("score").AddComponent<scoreSCR>();
         new GameObject("broadcaster").AddComponent<EnemyDeathBroadcaster>().obj = city.player.transform;
         new GameObject("menu").AddComponent<testforgui>();
         Host.axes["Horizontal"] = 1;
@@ -83,7 +83,7 @@ public class WorldTests : Play
         Host.keysUp.Add("space");
         Host.Frame();
         Assert.False(target);
-        Assert.Equal(1f, score.total);
+        Assert.Equal(1, score.score);
         Assert.Equal(100f, turret.GetComponent<LineRenderer>().positions[0].y);
     }
 }

@@ -7,7 +7,6 @@ public class Heard : MonoBehaviour
 {
     public float total;
     void TakeDamage(float damage) { total += damage; }
-    void ApplyPoints(int points) { total += points; }
 }
 
 // J9 the zombies of the waves, J10 the older enemy scripts.
@@ -114,8 +113,9 @@ public class ZombieTests : Play
         walker.MoveAnim = Levels.Blank<AnimationClip>("walk");
         walker.AttackAnim = Levels.Blank<AnimationClip>("bite");
         var other = new GameObject("other");
-        other.transform.position = new Vector3(0, 0, 20);
+        other.transform.position = new Vector3(30, 0, -20);
         var ai = new GameObject("ai").AddComponent<aizombie>();
+        ai.transform.position = new Vector3(0, 0, -40);
         ai.gameObject.AddComponent<Animation>()["zombiewalkcycle"].wrapMode = WrapMode.Loop;
         ai.other = other;
         var droid = new GameObject("droid").AddComponent<Droid>();
@@ -128,7 +128,7 @@ public class ZombieTests : Play
         Assert.Equal(0f, player.total);
         Assert.InRange(walker.transform.position.z, 5.5f, 6.1f);
         Assert.True(ai.animation.IsPlaying("zombiewalkcycle"));
-        Assert.InRange(Vector3.Distance(ai.transform.position, other.transform.position), 0f, 0.5f);
+        Assert.InRange(Vector3.Distance(ai.transform.position, other.transform.position), 2.5f, 4f);
         Assert.InRange(droid.transform.position.z, 0.3f, 1.5f);
         Assert.True(droid.transform.forward.x != 0);
         Wait(1.5f);
