@@ -87,7 +87,7 @@ namespace UnityEngine
         }
 
         public void Rewind(string name) { if (IsPlaying(name)) startedAt = Host.now; }
-        public void Rewind() { if (current != null && IsPlaying(current.name)) startedAt = Host.now; }
+        public void Rewind() { if (current != null) Rewind(current.name); }
 
         internal override void CopyFrom(Component source, Func<object, object> remap)
         {
