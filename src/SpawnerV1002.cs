@@ -37,14 +37,14 @@ public class SpawnerV1002 : MonoBehaviour {
 			if(Nenemyspawned<Nenemy1){
 				Instantiate(enemies[0], currentspawn.position,currentspawn.rotation);
 				Nenemyspawned++;
-			};
+			}
 			// spawna gli altri
-			if((Nenemyspawned>=Nenemy1)&&(Nenemyspawned<Nenemy1+Nenemy2)){
+			else if((Nenemyspawned>=Nenemy1)&&(Nenemyspawned<Nenemy1+Nenemy2)){
 				Instantiate(enemies[1], currentspawn.position,currentspawn.rotation);
 				Nenemyspawned++;
-			};
+			}
 			//spawna ancora altri
-			if((Nenemyspawned>=Nenemy1+Nenemy2)&&(Nenemyspawned<Nenemy1+Nenemy2+Nenemy3)){
+			else if((Nenemyspawned>=Nenemy1+Nenemy2)&&(Nenemyspawned<Nenemy1+Nenemy2+Nenemy3)){
 				Instantiate(enemies[2], currentspawn.position,currentspawn.rotation);
 				Nenemyspawned++;
 			};

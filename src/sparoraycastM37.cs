@@ -48,8 +48,8 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        // A 25x25 crosshair with its top-left corner at the screen centre.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))), ((float)((UnityEngine.Screen.height / 2))), 25f, 25f), this.crosshairs);
+        // A 25x25 crosshair centred on the screen centre, where the shots go.
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))) - 12.5f, ((float)((UnityEngine.Screen.height / 2))) - 12.5f, 25f, 25f), this.crosshairs);
     }
 
     public virtual void ShootFunction()

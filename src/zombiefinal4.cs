@@ -259,9 +259,9 @@ public class zombiefinal4 : MonoBehaviour {
 		var bonusrandom = Random.Range(0, 10);
 		Debug.Log(bonusrandom);
 			if(bonusrandom >= 5)
-			Instantiate(medikit, new Vector3(gameObject.transform.position.x, gameObject.transform.localPosition.y+1 , gameObject.transform.position.z), Quaternion.identity); //istanzia un medikit
+			Instantiate(medikit, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y+1 , gameObject.transform.position.z), Quaternion.identity); //istanzia un medikit
 			if(bonusrandom < 5)
-			Instantiate(ammokit, new Vector3(gameObject.transform.position.x, gameObject.transform.localPosition.y+1 , gameObject.transform.position.z), Quaternion.identity); //istanzia un ammokit
+			Instantiate(ammokit, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y+1 , gameObject.transform.position.z), Quaternion.identity); //istanzia un ammokit
 		}
 		
 		// Also outlasts the 0.7 s damage coroutines, so their payouts run before Destroy.
