@@ -33,6 +33,7 @@ public class ZombieEnemy2 : MonoBehaviour {
 	public string attackAnimName;
 	public string idleAnimName;
 	public int timeToAttack;
+	bool attackwaiting;
 	
 	public static object distanza;
 	
@@ -105,14 +106,17 @@ public class ZombieEnemy2 : MonoBehaviour {
 		}
 			
 		//Sta attaccando
-		if (isAttacking==Corretta) {			
+		if (isAttacking==Corretta && !attackwaiting) {			
 			BroadcastMessage("IsAttacking",SendMessageOptions.DontRequireReceiver);
 			StartCoroutine(waitFunction());
-				BroadcastMessage("StopAttacking",SendMessageOptions.DontRequireReceiver);
 		}
 	}	
 	
+	// One attack at a time: StopAttacking goes out timeToAttack seconds after IsAttacking.
 	public virtual  IEnumerator waitFunction (){
+		attackwaiting = true;
 		yield return new WaitForSeconds(timeToAttack);
+		BroadcastMessage("StopAttacking",SendMessageOptions.DontRequireReceiver);
+		attackwaiting = false;
 	}
 }

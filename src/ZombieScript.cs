@@ -31,6 +31,7 @@ public string runAnimName;
 public string attackAnimName;
 public string idleAnimName;
 public int timeToAttack;
+bool attackwaiting;
 
 void Awake (){
 	thisObject = transform;
@@ -86,18 +87,21 @@ void Update () {
 				thisObject.animation.CrossFade(idleAnimName);}}
 		
 		//attack
-		if(isAttacking == act){
-		// Both messages go out in the same frame, because waitFunction does not delay this method.
-		// Each needs a receiver in this hierarchy or Unity logs an error.
+		if(isAttacking == act && !attackwaiting){
+		// IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack seconds
+		// later; the next attack starts after that. Each needs a receiver in this hierarchy or
+		// Unity logs an error.
 		BroadcastMessage("IsAttacking");
 		thisObject.animation.CrossFade(attackAnimName);
 		StartCoroutine(waitFunction());
-		BroadcastMessage("StopAttacking");
 		}
 }
 
 IEnumerator waitFunction() {
+	attackwaiting = true;
 	yield return new WaitForSeconds(timeToAttack);
+	BroadcastMessage("StopAttacking");
+	attackwaiting = false;
 }
 
 }

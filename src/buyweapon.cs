@@ -65,6 +65,11 @@ public class buyweapon : MonoBehaviour {
 						}
 					}
 				}
+				// A hit that is no buy object hides the button as a miss does.
+				else{
+					cansee = false;
+					buy.active = false;
+				}
 				}else{
 					cansee = false;
 					buy.active = false;

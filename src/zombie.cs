@@ -25,6 +25,7 @@ public class zombie : MonoBehaviour
     public string attackAnimName;
     public string idleAnimName;
     public int timeToAttack;
+    bool attackwaiting;
 
     public zombie()
     {
@@ -86,20 +87,22 @@ public class zombie : MonoBehaviour
             if (!isAttacking)
                 thisObject.animation.CrossFade(idleAnimName);
         }
-        if (isAttacking == flag)
+        if (isAttacking == flag && !attackwaiting)
         {
-            // StartCoroutine returns at the first yield, so StopAttacking is sent in the same
-            // frame as IsAttacking.
+            // IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack
+            // seconds later; the next attack starts after that.
             BroadcastMessage("IsAttacking");
             thisObject.animation.CrossFade(attackAnimName);
             StartCoroutine(waitFunction());
-            BroadcastMessage("StopAttacking");
         }
     }
 
     public virtual IEnumerator waitFunction()
     {
+        attackwaiting = true;
         yield return new WaitForSeconds((float)timeToAttack);
+        BroadcastMessage("StopAttacking");
+        attackwaiting = false;
     }
 
     public virtual void Main()

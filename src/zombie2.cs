@@ -25,12 +25,12 @@ public class zombie2 : MonoBehaviour
     public string attackAnimName;
     public string idleAnimName;
     public int timeToAttack;
+    bool attackwaiting;
     /// <summary>
-    /// distanza is static and shared by every zombie2, so the last one to update in a frame sets
-    /// it. It holds a boxed float that zombie2anim reads.
+    /// This zombie's distance to its target, a boxed float that its zombie2anim reads.
     /// </summary>
     [NonSerialized]
-    public static object distanza;
+    public object distanza;
 
     public zombie2()
     {
@@ -82,19 +82,21 @@ public class zombie2 : MonoBehaviour
         {
             NavComponent.Stop();
         }
-        if (isAttacking == flag)
+        if (isAttacking == flag && !attackwaiting)
         {
-            // StopAttacking follows IsAttacking in the same frame, because the wait coroutine does
-            // not delay this method.
+            // IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack
+            // seconds later; the next attack starts after that.
             BroadcastMessage("IsAttacking");
             StartCoroutine(waitFunction());
-            BroadcastMessage("StopAttacking");
         }
     }
 
     public virtual IEnumerator waitFunction()
     {
+        attackwaiting = true;
         yield return new WaitForSeconds((float)timeToAttack);
+        BroadcastMessage("StopAttacking");
+        attackwaiting = false;
     }
 
     public virtual void Main()

@@ -14,7 +14,7 @@ public class zombie2anim : MonoBehaviour
 
     public virtual void Update()
     {
-        DistanceObject = zombie2.distanza;
+        DistanceObject = ((zombie2)GetComponent(typeof(zombie2))).distanza;
         DistanceValue = RuntimeServices.UnboxSingle(DistanceObject);
         Debug.Log(DistanceValue);
         // At exactly 2 both checks pass and the walk animation plays last, so it wins.

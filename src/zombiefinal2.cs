@@ -44,6 +44,7 @@ public class zombiefinal2 : MonoBehaviour
 public int fireRate = 2;
 
 float nextFire;
+bool attackwaiting;
 
 	void  Start (){
 		
@@ -54,8 +55,7 @@ this.randomwalk = UnityEngine.Random.Range(0, 6);
 this.randomattack = UnityEngine.Random.Range(0, 3);
 this.target = GameObject.FindWithTag("Player").transform;
 this.NavComponent = (NavMeshAgent)((this.thisObject as Component).GetComponent(typeof(NavMeshAgent)));
-// curSpeed and moveAnimName are set for runners but the agent speed below comes only from
-// randomwalk.
+// Runners take curSpeed from the run range; the others take the agent speed from randomwalk.
 if ((this.isRunner == z))
 {
 	this.curSpeed = UnityEngine.Random.Range(this.minSpeedRun, this.maxSpeedRun);
@@ -84,6 +84,10 @@ if (((int)randomwalk == 4))
 if (((int)randomwalk == 5))
 {
 	this.NavComponent.speed = UnityEngine.Random.Range(2f, 5f);
+}
+if ((this.isRunner == z))
+{
+	this.NavComponent.speed = this.curSpeed;
 }
 }
 	void  Update (){
@@ -127,14 +131,14 @@ if ((this.isChasing == false))
 
 if ((this.isAttacking == z && this.deathplayed == false))
 {
-	// IsAttacking and StopAttacking are sent within the same frame, so receivers see both every
-	// attacking frame.
-	this.BroadcastMessage("IsAttacking");
+	// IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack seconds
+	// later; the next attack starts after that.
+	if (!this.attackwaiting) this.BroadcastMessage("IsAttacking");
 
 	this.thisObject.LookAt(this.target);
 	(this.vomit as Component).particleEmitter.emit = true;
 	this.animation.CrossFade(((string)this.attackarray[((int)this.randomattack)]));
-	this.StartCoroutine(this.waitFunction());
+	if (!this.attackwaiting) this.StartCoroutine(this.waitFunction());
 
 	// At most one vomit hit every fireRate seconds, two by default.
 	if ((Time.time > this.nextFire))
@@ -156,7 +160,6 @@ if ((this.isAttacking == z && this.deathplayed == false))
 		}
 		
 	}
-	this.BroadcastMessage("StopAttacking");
 }
 if ((this.healtzombie <= 0 && this.deathplayed == false))
 {
@@ -165,7 +168,10 @@ if ((this.healtzombie <= 0 && this.deathplayed == false))
 }
 
 public IEnumerator waitFunction (){
+this.attackwaiting = true;
 yield return new WaitForSeconds(((float)this.timeToAttack));
+this.BroadcastMessage("StopAttacking");
+this.attackwaiting = false;
 }
 
 public void  damagepistol (){

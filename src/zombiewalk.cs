@@ -18,6 +18,7 @@ public class zombiewalk : MonoBehaviour {
 	/// Holds the configured speed so it can be restored after leaving attack range.
 	/// </summary>
 	private float tempspeed;
+	private bool attacking;
 	void Start() {
 	tempspeed = speed;
 		if(!_me)
@@ -30,22 +31,24 @@ public class zombiewalk : MonoBehaviour {
 		_me.LookAt(Player);
 		_me.position += _me.forward * speed * Time.deltaTime;
 		
-		_me.animation.Play(MoveAnim.name);
-		
 		if(Vector3.Distance(_me.position, Player.position) <= Attackdist){
 			speed = 0;
-			// A new Attack starts every frame in range, and each sends damage 0.5 s later.
-			StartCoroutine(Attack());
+			// One Attack at a time, each sending damage 0.5 s after it starts.
+			if(!attacking)
+				StartCoroutine(Attack());
 		} else {
 			speed = tempspeed;
+			_me.animation.Play(MoveAnim.name);
 		}
 	}
 	
 IEnumerator Attack () {
+	attacking = true;
 	yield return new WaitForSeconds(0.5f);
 	_me.animation.Play(AttackAnim.name);
 	// DontRequireReceiver avoids an error if Player has no TakeDamage.
 	Player.SendMessage("TakeDamage", damage, SendMessageOptions.DontRequireReceiver);
+	attacking = false;
 }
 	
 }

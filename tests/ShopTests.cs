@@ -89,6 +89,12 @@ public class ShopTests : InTheCity
         Assert.True(weapons[2].active);
         Assert.False(city.pistol.gameObject.active);
         Assert.Same(weapons[2].transform, buyer.arm);
+        stand.name = "crate";
+        Host.Frame();
+        Assert.False(buyer.buy.active);
+        stand.name = "buyspas";
+        Host.Frame();
+        Assert.True(buyer.buy.active);
         stand.transform.position = new Vector3(0, 2, 5f);
         Host.Frame();
         Assert.False(buyer.buy.active);

@@ -6,7 +6,10 @@ using Xunit;
 public class Heard : MonoBehaviour
 {
     public float total;
+    public int attacks, stops;
     void TakeDamage(float damage) { total += damage; }
+    void IsAttacking() { attacks++; }
+    void StopAttacking() { stops++; }
 }
 
 // J9 the zombies of the waves, J10 the older enemy scripts.
@@ -47,11 +50,18 @@ public class ZombieTests : Play
         var vomiter = Enemy<zombiefinal2>("Zombie2", new Vector3(2, 0, 0));
         Enemy<zombiefinal3>("Zombie3", new Vector3(0, 0, 2));
         var fourth = Enemy<zombiefinal4>("Zombie4", new Vector3(-2, 0, 0));
+        vomiter.timeToAttack = 1;
+        var heard = vomiter.gameObject.AddComponent<Heard>();
+        var runner = Enemy<zombiefinal2>("Runner", new Vector3(0, 0, -100));
+        runner.isRunner = true;
+        runner.minSpeedRun = runner.maxSpeedRun = 9;
         fourth.medikit = Levels.Child("medikit", city.zombie.gameObject, Vector3.zero).transform;
         fourth.ammokit = Levels.Child("ammokit", city.zombie.gameObject, Vector3.zero).transform;
         Wait(1f);
         Assert.Equal(100 - 7 - 15 - 30, applicadamage.vitaplayer);
         Assert.True(vomiter.vomit.particleEmitter.emit);
+        Assert.Equal(new[] { 1, 0 }, new[] { heard.attacks, heard.stops });
+        Assert.InRange(runner.transform.position.z, -92f, -90f);
         Random.seed = 0;
         fourth.healtzombie = 0;
         Wait(3.1f);
@@ -64,6 +74,8 @@ public class ZombieTests : Play
     public void OlderZombiesChaseByDistanceAndAttackInRange()
     {
         new GameObject("Capsule") { tag = "Player" };
+        var far = Older<zombie2anim>(new Vector3(-60, 0, 0));
+        far.gameObject.AddComponent<zombie2>();
         var chasers = new MonoBehaviour[]
         {
             Older<ZombieScript>(new Vector3(18, 0, 0)), Older<zombie>(new Vector3(0, 0, 18)),
@@ -80,6 +92,9 @@ public class ZombieTests : Play
         Assert.True(((ZombieScript)chasers[0]).isAttacking && ((zombie)chasers[1]).isAttacking && walker.isAttacking && ((ZombieEnemy2)chasers[3]).isAttacking);
         Assert.True(chasers[0].animation.IsPlaying("attack"));
         Assert.True(walker.animation.IsPlaying("fury2zombie"));
+        Assert.True(far.animation.IsPlaying("walk2zombie"));
+        Assert.All(chasers, c => Assert.InRange(c.GetComponent<Heard>().attacks, 2, 6));
+        Assert.All(chasers, c => Assert.InRange(c.GetComponent<Heard>().attacks - c.GetComponent<Heard>().stops, 0, 1));
     }
 
     static T Older<T>(Vector3 position) where T : MonoBehaviour
@@ -98,6 +113,8 @@ public class ZombieTests : Play
         Set(script, "minSpeedWalk", 2);
         Set(script, "maxSpeedWalk", 3);
         Set(script, "stopDistance", 3);
+        Set(script, "timeToAttack", 1);
+        body.AddComponent<Heard>();
         return script;
     }
 
@@ -132,7 +149,7 @@ public class ZombieTests : Play
         Assert.InRange(droid.transform.position.z, 0.3f, 1.5f);
         Assert.True(droid.transform.forward.x != 0);
         Wait(1.5f);
-        Assert.True(player.total >= 5f);
+        Assert.InRange(player.total, 5f, 10f);
         Assert.Equal(0f, walker.speed);
         Assert.True(walker.animation.IsPlaying("bite"));
         var line = droid.GetComponent<LineRenderer>();
