@@ -100,10 +100,11 @@ public class WeaponTests : InTheCity
         Assert.Equal(28, ak.colpicaricatore);
         Assert.Equal("AK47:28/120", Shown("AK47:"));
         ak.colpicaricatore = 1;
+        ak.munizioni = 45;
         Wait(0.2f);
         Touch(city.shoot, TouchPhase.Stationary);
         Assert.Equal(30, ak.colpicaricatore);
-        Assert.Equal(90, ak.munizioni);
+        Assert.Equal(15, ak.munizioni);
     }
 
     [Fact]
