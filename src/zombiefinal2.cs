@@ -133,12 +133,15 @@ if ((this.isAttacking == z && this.deathplayed == false))
 {
 	// IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack seconds
 	// later; the next attack starts after that.
-	if (!this.attackwaiting) this.BroadcastMessage("IsAttacking");
+	if (!this.attackwaiting)
+	{
+		this.BroadcastMessage("IsAttacking");
+		this.StartCoroutine(this.waitFunction());
+	}
 
 	this.thisObject.LookAt(this.target);
 	(this.vomit as Component).particleEmitter.emit = true;
 	this.animation.CrossFade(((string)this.attackarray[((int)this.randomattack)]));
-	if (!this.attackwaiting) this.StartCoroutine(this.waitFunction());
 
 	// At most one vomit hit every fireRate seconds, two by default.
 	if ((Time.time > this.nextFire))
