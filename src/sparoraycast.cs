@@ -32,26 +32,26 @@ public class sparoraycast : UnityEngine.MonoBehaviour
     {
         // Looks up the button by GameObject name once. Every touch is hit-tested against it, so an
         // object named "shoot" must exist in the scene.
-        this.shoot = ((UnityEngine.GUITexture)UnityEngine.GameObject.Find("shoot").guiTexture);
+        this.shoot = UnityEngine.GameObject.Find("shoot").guiTexture;
     }
 
     public virtual void Start()
     {
-        ((UnityEngine.Animation)this.animation).Play("Gun1_Select");
+        this.animation.Play("Gun1_Select");
     }
 
     public virtual void Update()
     {
         // Casts every frame so the crosshair follows what sits under the screen centre. If the ray
         // hits nothing within 200 units, shootim keeps its previous value.
-        UnityEngine.Ray ray = this.camera1.ScreenPointToRay(new UnityEngine.Vector3(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height / 2)), 0f));
+        UnityEngine.Ray ray = this.camera1.ScreenPointToRay(new UnityEngine.Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0f));
         UnityEngine.Debug.DrawRay(ray.origin, (ray.direction * 200f), UnityEngine.Color.yellow);
         if (UnityEngine.Physics.Raycast(ray, out this.hit3, 200f))
         {
-            UnityEngine.Debug.Log(((UnityEngine.Object)((UnityEngine.Object)((UnityEngine.Component)hit3.collider).gameObject)).name.ToString());
+            UnityEngine.Debug.Log(hit3.collider.gameObject.name.ToString());
             // The tag is read from the root object, so any collider in an enemy hierarchy counts
             // as aiming at an enemy.
-            if (!(((UnityEngine.Component)((UnityEngine.Component)hit3.collider).gameObject.transform.root).tag.ToString() == "Enemy"))
+            if (hit3.collider.gameObject.transform.root.tag.ToString() != "Enemy")
             {
                 this.shootim = true;
             }
@@ -61,50 +61,46 @@ public class sparoraycast : UnityEngine.MonoBehaviour
             }
         }
 
+        foreach (UnityEngine.Touch t in UnityEngine.Input.touches)
         {
-            var touchEnumerator = ((UnityEngine.Touch[])(UnityEngine.Input.touches)).GetEnumerator();
-            while (touchEnumerator.MoveNext())
+            // Only the Began phase fires, so holding a finger down gives one shot, not
+            // automatic fire.
+            if (t.phase == UnityEngine.TouchPhase.Began)
             {
-                UnityEngine.Touch t = ((UnityEngine.Touch)(touchEnumerator.Current));
-                // Only the Began phase fires, so holding a finger down gives one shot, not
-                // automatic fire.
-                if ((t.phase == UnityEngine.TouchPhase.Began))
+                if (this.shoot.HitTest(t.position))
                 {
-                    if (((UnityEngine.GUIElement)this.shoot).HitTest(((UnityEngine.Vector3)(t.position))))
+                    if (this.munizioni >= 1 || this.colpicaricatore > 0)
                     {
-                        if (((this.munizioni >= 1) || (this.colpicaricatore > 0)))
+                        // The check is strict: with fireRate 0.2, a tap 0.2 s or less after
+                        // the last shot is dropped.
+                        if (UnityEngine.Time.time > this.fireRate + this.lastShot)
                         {
-                            // The check is strict: with fireRate 0.2, a tap 0.2 s or less after
-                            // the last shot is dropped.
-                            if ((UnityEngine.Time.time > (this.fireRate + this.lastShot)))
+                            // Taps during the reload animation are ignored and use no ammo.
+                            if (!this.animation.IsPlaying("Gun1_Reload"))
                             {
-                                // Taps during the reload animation are ignored and use no ammo.
-                                if ((!((UnityEngine.Animation)this.animation).IsPlaying("Gun1_Reload")))
+                                // Rewinding restarts the shot clip on quick follow-up shots
+                                // instead of letting it finish.
+                                if (this.animation.IsPlaying("Gun1_Shot"))
                                 {
-                                    // Rewinding restarts the shot clip on quick follow-up shots
-                                    // instead of letting it finish.
-                                    if (((UnityEngine.Animation)this.animation).IsPlaying("Gun1_Shot"))
-                                    {
-                                        ((UnityEngine.Animation)this.animation).Rewind("Gun1_Shot");
-                                    }
-
-                                    ((UnityEngine.Animation)this.animation).Play("Gun1_Shot");
-                                    ((UnityEngine.AudioSource)this.audio).PlayOneShot(this.pistolsound, 1f);
-                                    // The ray is cast before the round is taken off, so the last
-                                    // round in the magazine still deals damage.
-                                    this.ShootFunction();
-                                    this.colpicaricatore--;
-                                    // An empty magazine reloads at once. Gun1_Reload then blocks
-                                    // firing through the IsPlaying check above.
-                                    if ((this.colpicaricatore == 0))
-                                    {
-                                        this.reload();
-                                    }
-
-                                    // Only shots that fire restart the cooldown; blocked taps do
-                                    // not.
-                                    this.lastShot = UnityEngine.Time.time;
+                                    this.animation.Rewind("Gun1_Shot");
                                 }
+
+                                this.animation.Play("Gun1_Shot");
+                                this.audio.PlayOneShot(this.pistolsound, 1f);
+                                // The ray is cast before the round is taken off, so the last
+                                // round in the magazine still deals damage.
+                                this.ShootFunction();
+                                this.colpicaricatore--;
+                                // An empty magazine reloads at once. Gun1_Reload then blocks
+                                // firing through the IsPlaying check above.
+                                if (this.colpicaricatore == 0)
+                                {
+                                    this.reload();
+                                }
+
+                                // Only shots that fire restart the cooldown; blocked taps do
+                                // not.
+                                this.lastShot = UnityEngine.Time.time;
                             }
                         }
                     }
@@ -120,8 +116,8 @@ public class sparoraycast : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void reload()
     {
-        ((UnityEngine.Animation)this.animation).CrossFade("Gun1_Reload");
-        ((UnityEngine.AudioSource)this.audio).PlayOneShot(this.pistolSoundReload, 1f);
+        this.animation.CrossFade("Gun1_Reload");
+        this.audio.PlayOneShot(this.pistolSoundReload, 1f);
         if ((this.munizioni >= 8))
         {
             this.munizioni -= 8;
@@ -139,16 +135,16 @@ public class sparoraycast : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         // Top-right label in the form magazine/reserve, for example "P22:8/48".
-        UnityEngine.GUI.Label(new UnityEngine.Rect(((float)((UnityEngine.Screen.width - 100))), 0f, 100f, 20f), ((string)(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(("P22:"), (this.colpicaricatore.ToString())), ("/")), (this.munizioni.ToString())))), this.HUDStile);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - 100, 0f, 100f, 20f), "P22:" + this.colpicaricatore.ToString() + "/" + this.munizioni.ToString(), this.HUDStile);
         // The rect starts at the screen centre, so the texture's top-left corner sits there;
         // crosshairsshoot shows while aiming at an "Enemy" root.
         if ((this.shootim == true))
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))), ((float)((UnityEngine.Screen.height / 2))), 5f, 5f), this.crosshairs);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 5f, 5f), this.crosshairs);
         }
         else
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))), ((float)((UnityEngine.Screen.height / 2))), 5f, 5f), this.crosshairsshoot);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 5f, 5f), this.crosshairsshoot);
         }
     }
 
@@ -174,12 +170,12 @@ public class sparoraycast : UnityEngine.MonoBehaviour
     {
         // Refreshes the crosshair state at the moment of firing, using the same centre ray as
         // Update.
-        UnityEngine.Ray ray = this.camera1.ScreenPointToRay(new UnityEngine.Vector3(((float)((UnityEngine.Screen.width / 2))), ((float)((UnityEngine.Screen.height / 2))), 0f));
+        UnityEngine.Ray ray = this.camera1.ScreenPointToRay(new UnityEngine.Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0f));
         UnityEngine.Debug.DrawRay(ray.origin, (ray.direction * 200f), UnityEngine.Color.yellow);
         if (UnityEngine.Physics.Raycast(ray, out this.hit3, 200f))
         {
-            UnityEngine.Debug.Log(((UnityEngine.Object)((UnityEngine.Object)((UnityEngine.Component)hit3.collider).gameObject)).name.ToString());
-            if (!(((UnityEngine.Component)((UnityEngine.Component)hit3.collider).gameObject.transform.root).tag.ToString() == "Enemy"))
+            UnityEngine.Debug.Log(hit3.collider.gameObject.name.ToString());
+            if (hit3.collider.gameObject.transform.root.tag.ToString() != "Enemy")
             {
                 this.shootim = true;
             }
@@ -193,65 +189,65 @@ public class sparoraycast : UnityEngine.MonoBehaviour
         // changes which zombies take damage.
         if (UnityEngine.Physics.Raycast(ray, out this.hit, 200f))
         {
-            UnityEngine.Debug.Log(((UnityEngine.Object)((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString());
+            UnityEngine.Debug.Log(hit.collider.gameObject.transform.root.name.ToString());
             // Both the scene name and the "(Clone)" name are checked, so spawned instances match
             // too.
-            if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie") 
-                        || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie(Clone)")
+            if (hit.collider.gameObject.name.ToString() == "Zombie"
+                        || hit.collider.gameObject.name.ToString() == "Zombie(Clone)")
             {
                 // Assumes an object with this name carries zombiefinal.
-                zombiefinal zf1 = ((zombiefinal)(((zombiefinal)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(zombiefinal))))))) as zombiefinal;
+                zombiefinal zf1 = (zombiefinal)hit.collider.gameObject.GetComponent(typeof(zombiefinal));
                 // The coroutine is started on this pistol, not on the zombie. zombiefinal2 is
                 // called directly instead.
                 base.StartCoroutine(zf1.damagepistol());
             }
 
-            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie2")
+            if (hit.collider.gameObject.name.ToString() == "Zombie2")
             {
-                zombiefinal2 zf2 = ((zombiefinal2)(((zombiefinal2)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(zombiefinal2))))))) as zombiefinal2;
+                zombiefinal2 zf2 = (zombiefinal2)hit.collider.gameObject.GetComponent(typeof(zombiefinal2));
                 zf2.damagepistol();
             }
 
             // Headshots hit the "Bip01 Head" bone collider and damage the component on the root. A
             // head under any other root name does nothing.
-            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Bip01 Head")
+            if (hit.collider.gameObject.name.ToString() == "Bip01 Head")
             {
-                if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie(Clone)") 
-                            || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie")
+                if (hit.collider.gameObject.transform.root.name.ToString() == "Zombie(Clone)"
+                            || hit.collider.gameObject.transform.root.name.ToString() == "Zombie")
                 {
-                    zombiefinal zf1_1 = ((zombiefinal)(((zombiefinal)((UnityEngine.Component)((UnityEngine.Component)hit.collider).gameObject.transform.root).GetComponent(((global::System.Type)(typeof(zombiefinal))))))) as zombiefinal;
-                    base.StartCoroutine(zf1_1.PistolHeadDamage());
+                    zombiefinal zf1head = (zombiefinal)hit.collider.gameObject.transform.root.GetComponent(typeof(zombiefinal));
+                    base.StartCoroutine(zf1head.PistolHeadDamage());
                 }
             }
 
-            if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie3(Clone)") 
-                        || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie3")
+            if (hit.collider.gameObject.name.ToString() == "Zombie3(Clone)"
+                        || hit.collider.gameObject.name.ToString() == "Zombie3")
             {
-                zombiefinal3 zf3 = ((zombiefinal3)(((zombiefinal3)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(zombiefinal3))))))) as zombiefinal3;
+                zombiefinal3 zf3 = (zombiefinal3)hit.collider.gameObject.GetComponent(typeof(zombiefinal3));
                 base.StartCoroutine(zf3.damagepistol());
             }
 
-            if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Bip01 Head") 
-                        && (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie3(Clone)") 
-                        || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie3"))
+            if (hit.collider.gameObject.name.ToString() == "Bip01 Head"
+                        && (hit.collider.gameObject.transform.root.name.ToString() == "Zombie3(Clone)"
+                        || hit.collider.gameObject.transform.root.name.ToString() == "Zombie3"))
             {
-                zombiefinal3 zf3_1 = ((zombiefinal3)(((zombiefinal3)((UnityEngine.Component)((UnityEngine.Component)hit.collider).gameObject.transform.root).GetComponent(((global::System.Type)(typeof(zombiefinal3))))))) as zombiefinal3;
-                base.StartCoroutine(zf3_1.PistolHeadDamage());
+                zombiefinal3 zf3head = (zombiefinal3)hit.collider.gameObject.transform.root.GetComponent(typeof(zombiefinal3));
+                base.StartCoroutine(zf3head.PistolHeadDamage());
             }
 
-            if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie4") 
-                        || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie4(Clone)")
+            if (hit.collider.gameObject.name.ToString() == "Zombie4"
+                        || hit.collider.gameObject.name.ToString() == "Zombie4(Clone)")
             {
-                zombiefinal4 zf4 = ((zombiefinal4)(((zombiefinal4)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(zombiefinal4))))))) as zombiefinal4;
+                zombiefinal4 zf4 = (zombiefinal4)hit.collider.gameObject.GetComponent(typeof(zombiefinal4));
                 base.StartCoroutine(zf4.damagepistol());
             }
 
-            if (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Bip01 Head") 
-                        && (((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie4(Clone)") 
-                        || (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject.transform.root)).name.ToString() == "Zombie4"))
+            if (hit.collider.gameObject.name.ToString() == "Bip01 Head"
+                        && (hit.collider.gameObject.transform.root.name.ToString() == "Zombie4(Clone)"
+                        || hit.collider.gameObject.transform.root.name.ToString() == "Zombie4"))
             {
-                zombiefinal4 zf4_1 = ((zombiefinal4)(((zombiefinal4)((UnityEngine.Component)((UnityEngine.Component)hit.collider).gameObject.transform.root).GetComponent(((global::System.Type)(typeof(zombiefinal4))))))) as zombiefinal4;
-                base.StartCoroutine(zf4_1.PistolHeadDamage());
+                zombiefinal4 zf4head = (zombiefinal4)hit.collider.gameObject.transform.root.GetComponent(typeof(zombiefinal4));
+                base.StartCoroutine(zf4head.PistolHeadDamage());
             }
         }
     }

@@ -8,13 +8,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        // Joins the two as text when either is a string, else adds them as numbers.
-        public static object op_Addition(object lhs, object rhs)
-        {
-            if (lhs is string || rhs is string) return string.Concat(lhs, rhs);
-            return Convert.ToDouble(lhs, CultureInfo.InvariantCulture) + Convert.ToDouble(rhs, CultureInfo.InvariantCulture);
-        }
-
         public static float UnboxSingle(object value) { return Convert.ToSingle(value, CultureInfo.InvariantCulture); }
     }
 }
