@@ -10,22 +10,14 @@ public class UziGun : MonoBehaviour
     public AudioClip UZISound;
     public AudioClip uziSoundReload;
     public RaycastHit hit;
-    public bool sparo;
+    public bool sparo = true;
     public int colpisparati;
-    public int munizioni;
-    public float fireRate;
+    public int munizioni = 200;
+    public float fireRate = 0.1f;
     private float lastShot;
-    public GUIStyle HUDStile;
+    public GUIStyle HUDStile = new GUIStyle();
     public bool shootim;
     public Texture crosshairsshoot;
-
-    public UziGun()
-    {
-        sparo = true;
-        munizioni = 200;
-        fireRate = 0.1f;
-        HUDStile = new GUIStyle();
-    }
 
     public virtual void Awake()
     {
@@ -39,15 +31,12 @@ public class UziGun : MonoBehaviour
 
     public virtual void Update()
     {
-        int num = 0;
-        Touch[] touches = Input.touches;
-        for (int i = touches.Length; num < i; num++)
+        foreach (Touch touch in Input.touches)
         {
-            Touch touch = touches[num];
             // A shot needs a new touch on the shoot button, at least one round, more than fireRate
             // seconds since lastShot, and no reload playing. Two touches in one frame fire once,
             // because lastShot takes the same Time.time.
-            if (touch.phase == TouchPhase.Began && shoot.HitTest(touch.position) && munizioni >= 1 && !(Time.time <= fireRate + lastShot) && !animation.IsPlaying("Gun5_Reload"))
+            if (touch.phase == TouchPhase.Began && shoot.HitTest(touch.position) && munizioni >= 1 && Time.time > fireRate + lastShot && !animation.IsPlaying("Gun5_Reload"))
             {
                 // Rewinding restarts the shot animation, so fast repeat shots each play it from
                 // the start.
@@ -73,11 +62,11 @@ public class UziGun : MonoBehaviour
     public virtual void OnGUI()
     {
         // Clip rounds are 30 minus colpisparati. For example, 12 shots from 200 show 18/188.
-        GUI.Label(new Rect(0.0f, (float)(Screen.height - 125), 100.0f, 100.0f), "" + "UZI:" + (30 - colpisparati) + "/" + munizioni, HUDStile);
+        GUI.Label(new Rect(0.0f, Screen.height - 125, 100.0f, 100.0f), "UZI:" + (30 - colpisparati) + "/" + munizioni, HUDStile);
         if (shootim)
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), 5.0f, 5.0f), crosshairs);
+            GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 2, 5.0f, 5.0f), crosshairs);
         else
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), 5.0f, 5.0f), crosshairsshoot);
+            GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 2, 5.0f, 5.0f), crosshairsshoot);
     }
 
     public virtual void ShootFunction()
@@ -89,20 +78,20 @@ public class UziGun : MonoBehaviour
         {
             if (hit.collider.gameObject.name.ToString() == "Zombie")
             {
-                zombiefinal zombiefinal = (zombiefinal)hit.collider.gameObject.GetComponent(typeof(zombiefinal));
-                StartCoroutine(zombiefinal.damagepistol());
+                zombiefinal zombie = (zombiefinal)hit.collider.gameObject.GetComponent(typeof(zombiefinal));
+                StartCoroutine(zombie.damagepistol());
             }
             if (hit.collider.gameObject.name.ToString() == "Zombie2")
             {
-                zombiefinal2 zombiefinal2 = (zombiefinal2)hit.collider.gameObject.GetComponent(typeof(zombiefinal2));
-                zombiefinal2.damagepistol();
+                zombiefinal2 zombie2 = (zombiefinal2)hit.collider.gameObject.GetComponent(typeof(zombiefinal2));
+                zombie2.damagepistol();
             }
             // A head collider counts only if its root is named "Zombie", and the damage goes to
             // the component on that root.
             if (hit.collider.gameObject.name.ToString() == "E1head" && hit.collider.gameObject.transform.root.name.ToString() == "Zombie")
             {
-                healtzombierayenemy1 healtzombierayenemy = (healtzombierayenemy1)hit.collider.gameObject.transform.root.GetComponent(typeof(healtzombierayenemy1));
-                healtzombierayenemy.PistolHeadDamage();
+                healtzombierayenemy1 zombiehead = (healtzombierayenemy1)hit.collider.gameObject.transform.root.GetComponent(typeof(healtzombierayenemy1));
+                zombiehead.PistolHeadDamage();
             }
         }
     }

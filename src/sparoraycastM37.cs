@@ -13,7 +13,7 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        this.shoot = ((UnityEngine.GUITexture)UnityEngine.GameObject.Find("shoot").guiTexture);
+        this.shoot = UnityEngine.GameObject.Find("shoot").guiTexture;
     }
 
     public virtual void Start()
@@ -22,24 +22,20 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
+        foreach (UnityEngine.Touch t in UnityEngine.Input.touches)
         {
-            var touchEnumerator = ((UnityEngine.Touch[])(UnityEngine.Input.touches)).GetEnumerator();
-            while (touchEnumerator.MoveNext())
+            // Fires when a finger lifts, tested at the position where it lifted, so every tap
+            // that ends over the button fires.
+            if (t.phase == UnityEngine.TouchPhase.Ended)
             {
-                UnityEngine.Touch t = ((UnityEngine.Touch)(touchEnumerator.Current));
-                // Fires when a finger lifts, tested at the position where it lifted, so every tap
-                // that ends over the button fires.
-                if ((t.phase == UnityEngine.TouchPhase.Ended))
+                if (this.shoot.HitTest(t.position))
                 {
-                    if (((UnityEngine.GUIElement)this.shoot).HitTest(((UnityEngine.Vector3)(t.position))))
+                    if (this.munizioni >= 1)
                     {
-                        if ((this.munizioni >= 1))
-                        {
-                            ((UnityEngine.Animation)this.animation).Play("fire");
-                            ((UnityEngine.AudioSource)this.audio).Play();
-                            this.ShootFunction();
-                            this.munizioni--;
-                        }
+                        this.animation.Play("fire");
+                        this.audio.Play();
+                        this.ShootFunction();
+                        this.munizioni--;
                     }
                 }
             }
@@ -49,7 +45,7 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         // A 25x25 crosshair centred on the screen centre, where the shots go.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))) - 12.5f, ((float)((UnityEngine.Screen.height / 2))) - 12.5f, 25f, 25f), this.crosshairs);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 12.5f, UnityEngine.Screen.height / 2 - 12.5f, 25f, 25f), this.crosshairs);
     }
 
     public virtual void ShootFunction()
@@ -61,15 +57,15 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
         {
             // The name match is exact and case-sensitive: "Zombie" and "zombie" reach different
             // components, and "(Clone)" names match neither.
-            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "Zombie")
+            if (hit.collider.gameObject.name.ToString() == "Zombie")
             {
-                healtzombierayenemy1 h = ((healtzombierayenemy1)(((healtzombierayenemy1)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(healtzombierayenemy1))))))) as healtzombierayenemy1;
+                healtzombierayenemy1 h = (healtzombierayenemy1)hit.collider.gameObject.GetComponent(typeof(healtzombierayenemy1));
                 h.damagepistol();
             }
 
-            if ((((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject)).name.ToString() == "zombie")
+            if (hit.collider.gameObject.name.ToString() == "zombie")
             {
-                healtzombieray h2 = ((healtzombieray)(((healtzombieray)((UnityEngine.Component)hit.collider).gameObject.GetComponent(((global::System.Type)(typeof(healtzombieray))))))) as healtzombieray;
+                healtzombieray h2 = (healtzombieray)hit.collider.gameObject.GetComponent(typeof(healtzombieray));
                 h2.damagepistol();
             }
         }

@@ -16,7 +16,7 @@ public class sway : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Rest position; all offsets are measured from the pose held at Start.
-        this.def = ((UnityEngine.Component)this).transform.localPosition;
+        this.def = this.transform.localPosition;
     }
 
     public virtual void Update()
@@ -48,13 +48,13 @@ public class sway : UnityEngine.MonoBehaviour
         }
 
         UnityEngine.Vector3 final = new UnityEngine.Vector3((this.def.x + factorX), (this.def.y + factorY), this.def.z);
-        ((UnityEngine.Component)this).transform.localPosition = UnityEngine.Vector3.Lerp(((UnityEngine.Component)this).transform.localPosition, final, (UnityEngine.Time.deltaTime * this.Smooth));
+        this.transform.localPosition = UnityEngine.Vector3.Lerp(this.transform.localPosition, final, (UnityEngine.Time.deltaTime * this.Smooth));
         // Stick x of 1 targets 25 degrees around Z; the tilt has the stick's sign while the offset
         // has the opposite sign.
         float tiltAroundZ = (this.moveTouchPad.position.x * this.tiltAngle);
         float tiltAroundX = (this.moveTouchPad.position.y * this.tiltAngle);
         UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(tiltAroundX, 0f, tiltAroundZ);
-        ((UnityEngine.Component)this).transform.localRotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)this).transform.localRotation, target, (UnityEngine.Time.deltaTime * this.SmoothRotation));
+        this.transform.localRotation = UnityEngine.Quaternion.Slerp(this.transform.localRotation, target, (UnityEngine.Time.deltaTime * this.SmoothRotation));
     }
 
     public virtual void Main()

@@ -12,9 +12,9 @@ public class teleporter : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider col)
     {
-        if ((col.gameObject.tag == "teleport"))
+        if (col.gameObject.tag == "teleport")
         {
-            ((UnityEngine.Component)this).transform.position = this.target.position;
+            this.transform.position = this.target.position;
         }
     }
 

@@ -7,17 +7,17 @@ public class triggerporta : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        if ((((UnityEngine.Component)other).tag == "Player"))
+        if (other.tag == "Player")
         {
-            ((UnityEngine.Animation)this.animation).Play();
+            this.animation.Play();
         }
     }
 
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
-        if ((((UnityEngine.Component)other).tag == "Player"))
+        if (other.tag == "Player")
         {
-            ((UnityEngine.Animation)this.animation).Play("portachiusanew");
+            this.animation.Play("portachiusanew");
             UnityEngine.Debug.Log("Fuoriiiiiiii");
         }
     }
