@@ -45,8 +45,6 @@ public class ZombieEnemy2 : MonoBehaviour {
 	//***************************************START***************************************	
 	public virtual  void Start (){
 		
-		bool Corretta;
-		Corretta=true;
 		// Needs an object tagged "Player" in the scene; FindWithTag returns null otherwise and the
 		// transform access throws.
 		target = GameObject.FindWithTag("Player").transform;	
@@ -54,7 +52,7 @@ public class ZombieEnemy2 : MonoBehaviour {
 		
 		// Runners pick a speed from the run range and others from the walk range; the speed is
 		// chosen once per zombie and then kept.
-		if(isRunner==Corretta){
+		if(isRunner){
 			curSpeed = Random.Range(minSpeedRun, maxSpeedRun);
 		}
 		
@@ -69,26 +67,22 @@ public class ZombieEnemy2 : MonoBehaviour {
 	//***************************************UPDATE***************************************
 	public virtual  void Update (){
 				
-		bool Corretta;
-		Corretta=true;
-		float s;
-		
-		s = Vector3.Distance (target.position, thisObject.position);
+		float curDistance = Vector3.Distance (target.position, thisObject.position);
 		
 		// The agent stops at 2.5 units, inside the 3-unit attack range, so the zombie reaches the
 		// distance where it starts attacking.
 		NavComponent.stoppingDistance = 2.5f;
 		
-		distanza = s;
+		distanza = curDistance;
 		
 		//Distance Check
-		if (s <= stopDistance) {
+		if (curDistance <= stopDistance) {
 			isChasing = false;
 			isAttacking = true;				
 		}
 		
 		//Distance Check
-		if (s > stopDistance) {
+		if (curDistance > stopDistance) {
 			isChasing = true;
 			isAttacking = false;
 		}
@@ -96,7 +90,7 @@ public class ZombieEnemy2 : MonoBehaviour {
 		
 			
 		//Si sta muovendo per andare a cercare il target
-		if (isChasing==Corretta) {
+		if (isChasing) {
 			NavComponent.SetDestination (target.position);
 			NavComponent.Resume();
 		}
@@ -106,7 +100,7 @@ public class ZombieEnemy2 : MonoBehaviour {
 		}
 			
 		//Sta attaccando
-		if (isAttacking==Corretta && !attackwaiting) {			
+		if (isAttacking && !attackwaiting) {			
 			BroadcastMessage("IsAttacking",SendMessageOptions.DontRequireReceiver);
 			StartCoroutine(waitFunction());
 		}

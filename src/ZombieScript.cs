@@ -38,12 +38,11 @@ void Awake (){
 }
 
 void Start () {
-	bool cache = true;
 	target = GameObject.FindWithTag ("Player").transform; //seleziona collider del player
 	
 	NavComponent = (NavMeshAgent)this.transform.GetComponent(typeof(NavMeshAgent));
 	
-	if(isRunner == cache){
+	if(isRunner){
 		// Integer Random.Range excludes the maximum: min 2 and max 5 give 2 to 4. Equal bounds
 		// give that value.
 		curSpeed = Random.Range(minSpeedRun, maxSpeedRun);
@@ -59,7 +58,6 @@ void Start () {
 }
 
 void Update () {
-	bool act = true;
 	// Kept as float, so the attack starts only at or inside stopDistance exactly.
 	float curDistance = Vector3.Distance (target.position, thisObject.position);
 	
@@ -74,7 +72,7 @@ void Update () {
 		isAttacking = false;}
 	
 		//can move
-		if(isChasing == act){
+		if(isChasing){
 			NavComponent.SetDestination (target.position);
 			NavComponent.Resume ();
 			thisObject.animation.CrossFade(moveAnimName);
@@ -87,7 +85,7 @@ void Update () {
 				thisObject.animation.CrossFade(idleAnimName);}}
 		
 		//attack
-		if(isAttacking == act && !attackwaiting){
+		if(isAttacking && !attackwaiting){
 		// IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack seconds
 		// later; the next attack starts after that. Each needs a receiver in this hierarchy or
 		// Unity logs an error.

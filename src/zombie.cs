@@ -5,7 +5,7 @@ using UnityEngine;
 public class zombie : MonoBehaviour
 {
     public Transform target;
-    public bool isChasing;
+    public bool isChasing = true;
     public bool isAttacking;
     public NavMeshAgent NavComponent;
     public Transform thisObject;
@@ -27,11 +27,6 @@ public class zombie : MonoBehaviour
     public int timeToAttack;
     bool attackwaiting;
 
-    public zombie()
-    {
-        isChasing = true;
-    }
-
     public virtual void Awake()
     {
         thisObject = transform;
@@ -39,12 +34,11 @@ public class zombie : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         target = GameObject.FindWithTag("Player").transform;
         NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
         // Exactly one of the two branches runs, so curSpeed and moveAnimName are always set.
         // Integer Random.Range excludes the maximum, so a min of 2 and a max of 5 give 2 to 4.
-        if (isRunner == flag)
+        if (isRunner)
         {
             curSpeed = UnityEngine.Random.Range(minSpeedRun, maxSpeedRun);
             moveAnimName = runAnimName;
@@ -59,23 +53,22 @@ public class zombie : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
-        float num = Vector3.Distance(target.position, thisObject.position);
+        float curDistance = Vector3.Distance(target.position, thisObject.position);
         // The agent stops at the same distance that switches the zombie to attacking below.
         NavComponent.stoppingDistance = stopDistance;
         // These two checks are complementary, so every frame sets one state. At exactly
         // stopDistance the zombie attacks.
-        if (!(num > (float)stopDistance))
+        if (curDistance <= stopDistance)
         {
             isChasing = false;
             isAttacking = true;
         }
-        if (!(num <= (float)stopDistance))
+        if (curDistance > stopDistance)
         {
             isChasing = true;
             isAttacking = false;
         }
-        if (isChasing == flag)
+        if (isChasing)
         {
             NavComponent.SetDestination(target.position);
             NavComponent.Resume();
@@ -87,7 +80,7 @@ public class zombie : MonoBehaviour
             if (!isAttacking)
                 thisObject.animation.CrossFade(idleAnimName);
         }
-        if (isAttacking == flag && !attackwaiting)
+        if (isAttacking && !attackwaiting)
         {
             // IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack
             // seconds later; the next attack starts after that.
@@ -100,7 +93,7 @@ public class zombie : MonoBehaviour
     public virtual IEnumerator waitFunction()
     {
         attackwaiting = true;
-        yield return new WaitForSeconds((float)timeToAttack);
+        yield return new WaitForSeconds(timeToAttack);
         BroadcastMessage("StopAttacking");
         attackwaiting = false;
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class zombie2 : MonoBehaviour
 {
     public Transform target;
-    public bool isChasing;
+    public bool isChasing = true;
     public bool isAttacking;
     public NavMeshAgent NavComponent;
     public Transform thisObject;
@@ -32,11 +32,6 @@ public class zombie2 : MonoBehaviour
     [NonSerialized]
     public object distanza;
 
-    public zombie2()
-    {
-        isChasing = true;
-    }
-
     public virtual void Awake()
     {
         thisObject = transform;
@@ -44,12 +39,11 @@ public class zombie2 : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         target = GameObject.FindWithTag("Player").transform;
         NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
         // Speed follows the same rule as in zombie, but no animation is chosen here because
-        // zombie2anim plays them from the shared distance.
-        if (isRunner == flag)
+        // zombie2anim plays them from this zombie's distance.
+        if (isRunner)
             curSpeed = UnityEngine.Random.Range(minSpeedRun, maxSpeedRun);
         if (!isRunner)
             curSpeed = UnityEngine.Random.Range(minSpeedWalk, maxSpeedWalk);
@@ -58,22 +52,21 @@ public class zombie2 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
-        float num = Vector3.Distance(target.position, thisObject.position);
+        float curDistance = Vector3.Distance(target.position, thisObject.position);
         NavComponent.stoppingDistance = stopDistance;
         // The distance is published every frame before the chase and attack checks.
-        distanza = num;
-        if (!(num > (float)stopDistance))
+        distanza = curDistance;
+        if (curDistance <= stopDistance)
         {
             isChasing = false;
             isAttacking = true;
         }
-        if (!(num <= (float)stopDistance))
+        if (curDistance > stopDistance)
         {
             isChasing = true;
             isAttacking = false;
         }
-        if (isChasing == flag)
+        if (isChasing)
         {
             NavComponent.SetDestination(target.position);
             NavComponent.Resume();
@@ -82,7 +75,7 @@ public class zombie2 : MonoBehaviour
         {
             NavComponent.Stop();
         }
-        if (isAttacking == flag && !attackwaiting)
+        if (isAttacking && !attackwaiting)
         {
             // IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack
             // seconds later; the next attack starts after that.
@@ -94,7 +87,7 @@ public class zombie2 : MonoBehaviour
     public virtual IEnumerator waitFunction()
     {
         attackwaiting = true;
-        yield return new WaitForSeconds((float)timeToAttack);
+        yield return new WaitForSeconds(timeToAttack);
         BroadcastMessage("StopAttacking");
         attackwaiting = false;
     }

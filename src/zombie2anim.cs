@@ -18,9 +18,9 @@ public class zombie2anim : MonoBehaviour
         DistanceValue = RuntimeServices.UnboxSingle(DistanceObject);
         Debug.Log(DistanceValue);
         // At exactly 2 both checks pass and the walk animation plays last, so it wins.
-        if (!(DistanceValue > 2))
+        if (DistanceValue <= 2)
             animation.Play("fury2zombie");
-        if (!(DistanceValue < 2))
+        if (DistanceValue >= 2)
             animation.Play("walk2zombie");
     }
 

@@ -50,7 +50,7 @@ this.randomwalk = UnityEngine.Random.Range(0, 6);
 // Int Range(0, 3) yields 0 to 2, so every attack name can be picked.
 this.randomattack = UnityEngine.Random.Range(0, 3);
 this.target = GameObject.FindWithTag("Player").transform;
-this.NavComponent = (NavMeshAgent)((this.thisObject as Component).transform.GetComponent(typeof(NavMeshAgent)));
+this.NavComponent = (NavMeshAgent)this.thisObject.transform.GetComponent(typeof(NavMeshAgent));
 if (((int)this.randomwalk == 0))
 {
 	this.NavComponent.speed = UnityEngine.Random.Range(2f, 6f);
@@ -81,17 +81,17 @@ public IEnumerator damagepistol (){
 // Four pistol body hits take the default 100 health to 0.
 this.healtzombie -= 25;
 this.NavComponent.Stop ();
-this.animation["getHit02"].speed = ((float)0.85f);
-(this.thisObject as Component).animation.Play("getHit02");
-(this as Component).particleEmitter.emit = true;
+this.animation["getHit02"].speed = 0.85f;
+this.thisObject.animation.Play("getHit02");
+this.particleEmitter.emit = true;
 zombiehited = true;
 					this.money.moneyadd(10);
 					// zombiehited stays true for this wait, pausing chase and attack in
 					// FixedUpdate.
-					yield return new WaitForSeconds(((float)0.8f));
-(this as Component).particleEmitter.emit = false;
+					yield return new WaitForSeconds(0.8f);
+this.particleEmitter.emit = false;
 zombiehited = false;
-Debug.Log(("colpo ricevuto vita:")+(this.healtzombie));
+Debug.Log("colpo ricevuto vita:" + this.healtzombie);
 }
 
 public IEnumerator PistolHeadDamage (){
@@ -99,96 +99,95 @@ public IEnumerator PistolHeadDamage (){
 this.healtzombie -= 100;
 // The head collider is turned off so the same head cannot be hit twice.
 this.headcollider.collider.enabled = false;
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
 					this.money.moneyadd(20);
-(this as Component).particleEmitter.emit = false;
-Debug.Log(("colpoTesta ricevuto vita:")+(this.healtzombie));
+this.particleEmitter.emit = false;
+Debug.Log("colpoTesta ricevuto vita:" + this.healtzombie);
 }
 
 public IEnumerator damageak47 (){
 this.healtzombie -= 24;
-if (!(this as Component).animation.IsPlaying(this.damageAnimName))
+if (!this.animation.IsPlaying(this.damageAnimName))
 {
-(this.thisObject as Component).animation.Play(this.damageAnimName);
+this.thisObject.animation.Play(this.damageAnimName);
 }
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
 					this.money.moneyadd(10);
-(this as Component).particleEmitter.emit = false;
+this.particleEmitter.emit = false;
 }
 
 public IEnumerator Ak47HeadDamage (){
 this.healtzombie -= 49;
-if (!(this as Component).animation.IsPlaying(this.damageAnimName))
+if (!this.animation.IsPlaying(this.damageAnimName))
 {
-(this.thisObject as Component).animation.Play(this.damageAnimName);
+this.thisObject.animation.Play(this.damageAnimName);
 }
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
-(this as Component).particleEmitter.emit = false;
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
+this.particleEmitter.emit = false;
 					this.money.moneyadd(50);
-Debug.Log(("colpoTesta ricevuto vita:")+(this.healtzombie));
+Debug.Log("colpoTesta ricevuto vita:" + this.healtzombie);
 }
 
 public IEnumerator damagespas12 (){
 this.healtzombie -= 100;
-(this.thisObject as Component).animation.Play(this.damageAnimName);
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
-(this as Component).particleEmitter.emit = false;
+this.thisObject.animation.Play(this.damageAnimName);
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
+this.particleEmitter.emit = false;
 					this.money.moneyadd(10);
 }
 
 public IEnumerator aek (){
 this.healtzombie -= 40;
-if (!(this as Component).animation.IsPlaying(this.damageAnimName))
+if (!this.animation.IsPlaying(this.damageAnimName))
 {
-(this.thisObject as Component).animation.Play(this.damageAnimName);
+this.thisObject.animation.Play(this.damageAnimName);
 }
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
 					this.money.moneyadd(10);
-(this as Component).particleEmitter.emit = false;
+this.particleEmitter.emit = false;
 }
 
 public IEnumerator aekHeadDamage (){
 this.healtzombie -= 50;
-if (!(this as Component).animation.IsPlaying(this.damageAnimName))
+if (!this.animation.IsPlaying(this.damageAnimName))
 {
-(this.thisObject as Component).animation.Play(this.damageAnimName);
+this.thisObject.animation.Play(this.damageAnimName);
 }
-(this as Component).particleEmitter.emit = true;
-yield return new WaitForSeconds(((float)0.7f));
-(this as Component).particleEmitter.emit = false;
+this.particleEmitter.emit = true;
+yield return new WaitForSeconds(0.7f);
+this.particleEmitter.emit = false;
 					this.money.moneyadd(50);
-Debug.Log(("colpoTesta ricevuto vita:")+(this.healtzombie));
+Debug.Log("colpoTesta ricevuto vita:" + this.healtzombie);
 }
 
 	void  FixedUpdate (){
-bool con = true;
 // The distance is truncated to whole units, so 2.9 counts as 2 against stopDistance.
 this.curDistance = (int)(Vector3.Distance(this.target.position, this.thisObject.position));
 
-this.NavComponent.stoppingDistance = ((float)this.stopDistance);
+this.NavComponent.stoppingDistance = this.stopDistance;
 // While a pistol hit is in progress the agent is held and the chase/attack state is left as it
 // was.
-if ((zombiehited == con))
+if (zombiehited)
 {
 this.NavComponent.Stop ();
 }
-if ((curDistance <= this.stopDistance && zombiehited != con))
+if (curDistance <= this.stopDistance && !zombiehited)
 {
 	this.isChasing = false;
 	this.isAttacking = true;
 }
 
-if ((curDistance > this.stopDistance && zombiehited != con))
+if (curDistance > this.stopDistance && !zombiehited)
 {
 	this.isChasing = true;
 	this.isAttacking = false;
 }
-if ((this.isChasing == con && this.deathplayed == false && zombiehited != con))
+if (this.isChasing && this.deathplayed == false && !zombiehited)
 {
 
 	// Chase the target
@@ -204,7 +203,7 @@ if ((this.isChasing == false))
 {
 	this.NavComponent.Stop();
 }
-if ((this.isAttacking == con && this.deathplayed == false))
+if (this.isAttacking && this.deathplayed == false)
 {
 	this.thisObject.LookAt(this.target);
 	this.animation.CrossFade(((string)this.attackarray[((int)this.randomattack)]));
@@ -231,7 +230,7 @@ if ((this.healtzombie <= 0 && this.deathplayed == false))
 }
 
 public IEnumerator waitFunction (){
-yield return new WaitForSeconds(((float)this.timeToAttack));
+yield return new WaitForSeconds(this.timeToAttack);
 }
 
 public IEnumerator death (){
@@ -251,7 +250,7 @@ public IEnumerator death (){
 
 	this.thisObject.animation.Play(this.deathAnimName);
 	// The object lives three more seconds so the death animation can play before removal.
-	yield return new WaitForSeconds(((int)3));
+	yield return new WaitForSeconds(3);
 	UnityEngine.Object.Destroy(this.gameObject);
 }
 }

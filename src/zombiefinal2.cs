@@ -48,15 +48,14 @@ bool attackwaiting;
 
 	void  Start (){
 		
-bool z = true;
 // Int Range excludes 6, so randomwalk is 0..5: every walk name and speed branch can be chosen.
 this.randomwalk = UnityEngine.Random.Range(0, 6);
 // 0 to 2 is returned, so every attack name can be picked.
 this.randomattack = UnityEngine.Random.Range(0, 3);
 this.target = GameObject.FindWithTag("Player").transform;
-this.NavComponent = (NavMeshAgent)((this.thisObject as Component).GetComponent(typeof(NavMeshAgent)));
+this.NavComponent = (NavMeshAgent)this.thisObject.GetComponent(typeof(NavMeshAgent));
 // Runners take curSpeed from the run range; the others take the agent speed from randomwalk.
-if ((this.isRunner == z))
+if (this.isRunner)
 {
 	this.curSpeed = UnityEngine.Random.Range(this.minSpeedRun, this.maxSpeedRun);
 	this.moveAnimName = this.runAnimName;
@@ -85,17 +84,16 @@ if (((int)randomwalk == 5))
 {
 	this.NavComponent.speed = UnityEngine.Random.Range(2f, 5f);
 }
-if ((this.isRunner == z))
+if (this.isRunner)
 {
 	this.NavComponent.speed = this.curSpeed;
 }
 }
 	void  Update (){
 		
-bool z = true;
 // Distance is truncated to an int before comparing with stopDistance.
 this.curDistance = (int)(Vector3.Distance(this.target.position, this.thisObject.position));
-this.NavComponent.stoppingDistance = ((float)this.stopDistance);
+this.NavComponent.stoppingDistance = this.stopDistance;
 
 Debug.Log(this.deathplayed);
 if ((this.curDistance <= this.stopDistance))
@@ -109,13 +107,13 @@ if ((this.curDistance > this.stopDistance))
 	this.isChasing = true;
 	this.isAttacking = false;
 }
-if ((this.isChasing == z && this.deathplayed == false))
+if (this.isChasing && this.deathplayed == false)
 {
 
 	// Chase the target
 	this.NavComponent.SetDestination(this.target.position);
 	this.NavComponent.Resume();
-	(this.vomit as Component).particleEmitter.emit = false;
+	this.vomit.particleEmitter.emit = false;
 	this.animation.CrossFade(((string)this.walkarray[((int)this.randomwalk)]));
 }
 
@@ -129,7 +127,7 @@ if ((this.isChasing == false))
 	}
 }
 
-if ((this.isAttacking == z && this.deathplayed == false))
+if (this.isAttacking && this.deathplayed == false)
 {
 	// IsAttacking starts an attack and waitFunction sends StopAttacking timeToAttack seconds
 	// later; the next attack starts after that.
@@ -140,7 +138,7 @@ if ((this.isAttacking == z && this.deathplayed == false))
 	}
 
 	this.thisObject.LookAt(this.target);
-	(this.vomit as Component).particleEmitter.emit = true;
+	this.vomit.particleEmitter.emit = true;
 	this.animation.CrossFade(((string)this.attackarray[((int)this.randomattack)]));
 
 	// At most one vomit hit every fireRate seconds, two by default.
@@ -172,7 +170,7 @@ if ((this.healtzombie <= 0 && this.deathplayed == false))
 
 public IEnumerator waitFunction (){
 this.attackwaiting = true;
-yield return new WaitForSeconds(((float)this.timeToAttack));
+yield return new WaitForSeconds(this.timeToAttack);
 this.BroadcastMessage("StopAttacking");
 this.attackwaiting = false;
 }
@@ -188,17 +186,17 @@ this.thisObject.animation.Play(this.damageAnimName);
 }
 
 public IEnumerator death (){
-(this.vomit as Component).particleEmitter.emit = false;
+this.vomit.particleEmitter.emit = false;
 this.thisObject.collider.enabled = false;
 // Set before the first yield so Update never starts death twice.
 this.deathplayed = true;
 // Matching stopDistance to the current distance keeps the chase branch from firing during death.
 this.stopDistance = this.curDistance;
 this.target = GameObject.FindWithTag("Player").transform;
-(this.target as Component).BroadcastMessage("Enemydeath", 1);
+this.target.BroadcastMessage("Enemydeath", 1);
 this.thisObject.animation.Play(this.deathAnimName);
 // Three seconds let the death animation play before the object is removed.
-yield return new WaitForSeconds(((int)3));
+yield return new WaitForSeconds(3);
 UnityEngine.Object.Destroy(this.gameObject);
 }
 }

@@ -43,12 +43,11 @@ public class zombiefinal3 : MonoBehaviour {
     }
 
     public virtual void FixedUpdate() {
-        var condizionale = true;
         // Calcolo distanza in intero
         curDistance = (int)Vector3.Distance(target.position, thisObject.position);
 
         // The agent halts at the same range that switches it into attacking.
-        NavComponent.stoppingDistance = (float)stopDistance;
+        NavComponent.stoppingDistance = stopDistance;
         if (curDistance <= stopDistance) {
             isChasing = false;
             isAttacking = true;
@@ -59,7 +58,7 @@ public class zombiefinal3 : MonoBehaviour {
             isAttacking = false;
         }
 
-        if (isChasing == condizionale && !deathplayed) {
+        if (isChasing && !deathplayed) {
             NavComponent.SetDestination(target.position);
             NavComponent.Resume();
             thisObject.animation.CrossFade("run");
@@ -67,7 +66,7 @@ public class zombiefinal3 : MonoBehaviour {
 
         if (!isChasing) NavComponent.Stop();
 
-        if (isAttacking == condizionale && !deathplayed) {
+        if (isAttacking && !deathplayed) {
             thisObject.LookAt(target);
             // randomattack is 0 to 2 (the int Random.Range excludes its maximum), so any of the
             // three attack names is picked.
@@ -89,7 +88,7 @@ public class zombiefinal3 : MonoBehaviour {
     }
 
     public virtual IEnumerator waitFunction() {
-        yield return new WaitForSeconds((float)timeToAttack);
+        yield return new WaitForSeconds(timeToAttack);
     }
 
     public virtual IEnumerator damagepistol() {
@@ -161,8 +160,7 @@ public class zombiefinal3 : MonoBehaviour {
         stopDistance = curDistance;
         target = GameObject.FindWithTag("Player").transform;
         target.BroadcastMessage("Enemydeath", 1);
-        var animation = thisObject.animation;
-        animation.Play(deathAnimName);
+        thisObject.animation.Play(deathAnimName);
         // The 3 seconds leave time for the death clip before the object is destroyed.
         yield return new WaitForSeconds(3);
         Destroy(gameObject);

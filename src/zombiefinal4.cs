@@ -61,7 +61,6 @@ public class zombiefinal4 : MonoBehaviour {
 		
 		}
 	void FixedUpdate (){
-			bool act = true; // variabile di lavoro booleana
 		
 			// Truncated to whole units: 2.9 becomes 2. The zombie attacks while the real distance
 			// is below stopDistance + 1.
@@ -79,7 +78,7 @@ public class zombiefinal4 : MonoBehaviour {
 					isAttacking = false;}
 				
 					//caso player in inseguimento
-					if(isChasing == act && deathplayed == false){
+					if(isChasing && deathplayed == false){
 						NavComponent.SetDestination (target.position); // destinazione del NavComponent verso player
 						NavComponent.Resume (); // esegui
 						thisObject.animation.CrossFade((string)walkarray[(int)randomwalk]); 	//movimento random dalla variabile random walk
@@ -89,7 +88,7 @@ public class zombiefinal4 : MonoBehaviour {
 						NavComponent.Stop();} //blocca i movimenti dello zombie
 					
 					//caso attacco
-					if(isAttacking == act && deathplayed == false){
+					if(isAttacking && deathplayed == false){
 					thisObject.LookAt(target); //guarda il player
 					thisObject.animation.CrossFade((string)attackarray[(int)randomattack]);	//attacco suona randomicamente secondo variabile randomattack;
 					
