@@ -95,8 +95,4 @@ public class UziGun : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

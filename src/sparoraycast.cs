@@ -251,8 +251,4 @@ public class sparoraycast : UnityEngine.MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

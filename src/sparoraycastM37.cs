@@ -70,8 +70,4 @@ public class sparoraycastM37 : UnityEngine.MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -56,8 +56,4 @@ public class sway : UnityEngine.MonoBehaviour
         UnityEngine.Quaternion target = UnityEngine.Quaternion.Euler(tiltAroundX, 0f, tiltAroundZ);
         this.transform.localRotation = UnityEngine.Quaternion.Slerp(this.transform.localRotation, target, (UnityEngine.Time.deltaTime * this.SmoothRotation));
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -17,8 +17,4 @@ public class teleporter : UnityEngine.MonoBehaviour
             this.transform.position = this.target.position;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -14,10 +14,6 @@ public class EnemyDeathBroadcaster : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }
 
 [System.Serializable]
@@ -28,10 +24,6 @@ public class testray : UnityEngine.MonoBehaviour
     }
 
     public virtual void Update()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }

@@ -21,8 +21,4 @@ public class triggerporta : UnityEngine.MonoBehaviour
             UnityEngine.Debug.Log("Fuoriiiiiiii");
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

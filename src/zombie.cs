@@ -97,8 +97,4 @@ public class zombie : MonoBehaviour
         BroadcastMessage("StopAttacking");
         attackwaiting = false;
     }
-
-    public virtual void Main()
-    {
-    }
 }

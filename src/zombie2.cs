@@ -91,8 +91,4 @@ public class zombie2 : MonoBehaviour
         BroadcastMessage("StopAttacking");
         attackwaiting = false;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -28,8 +28,4 @@ public class zombie2anim : MonoBehaviour
     {
         shooted = 1;
     }
-
-    public virtual void Main()
-    {
-    }
 }
