@@ -59,17 +59,13 @@ public class aim : MonoBehaviour {
             // gives a bob of ±0.005 at hip.
             totalAxes = Mathf.Clamp(totalAxes, 0.0f, 1.0f);
             translateChange = totalAxes * translateChange;
-            float bobY;
-            bobY = midpoint + translateChange;
             Vector3 bobPosition = transform.localPosition;
-            bobPosition.y = bobY;
+            bobPosition.y = midpoint + translateChange;
             transform.localPosition = bobPosition;
         }
         else {
-            float restY;
-            restY = midpoint;
             Vector3 restPosition = transform.localPosition;
-            restPosition.y = restY;
+            restPosition.y = midpoint;
             transform.localPosition = restPosition;
         }
 	}
@@ -81,13 +77,13 @@ public class aim : MonoBehaviour {
 		bobbingSpeed = 0.08f;
 		bobbingAmount = 0.003f;
 		midpoint = -0.05513847f;
-		GunTransform.localPosition=Vector3.Lerp(GunTransform.localPosition,new Vector3(-0.08926392f,-0.05513847f,-0.009780884f),100);
+		GunTransform.localPosition=Vector3.Lerp(GunTransform.localPosition,new Vector3(-0.08926392f,midpoint,-0.009780884f),100);
 	}
 		
 		public virtual  void aimt (){
 		bobbingSpeed = 0.12f;
 		bobbingAmount = 0.005f;
 		midpoint = -0.06187785f;
-		GunTransform.localPosition=Vector3.Lerp(GunTransform.localPosition,new Vector3(-0.03938293f,-0.06187785f,0.01793671f),100);
+		GunTransform.localPosition=Vector3.Lerp(GunTransform.localPosition,new Vector3(-0.03938293f,midpoint,0.01793671f),100);
 	}
 }

@@ -40,7 +40,7 @@ public class applicadamage : MonoBehaviour {
 		
 		animdeath = 0;
 	
-		vitaplayer = 100;
+		vitaplayer = healtplayer;
 
 	}
 	

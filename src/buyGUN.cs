@@ -121,8 +121,7 @@ public class buyGUN : MonoBehaviour {
 	
 	
 	public virtual void SendNewMessage(){
-		GameObject[] objs = null;
-		objs = GameObject.FindGameObjectsWithTag("BUY");
+		GameObject[] objs = GameObject.FindGameObjectsWithTag("BUY");
 		
 		for(int i = 0; i<objs.Length; i++){
 			objs[i].SendMessage("changeweapon",ngun);
