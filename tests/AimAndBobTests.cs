@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J7 aiming by touches on the real "aim" button, J8 bob and sway from the move pad's Joystick.
+// Aiming by touches on the real "aim" button; bob and sway from the move pad's Joystick.
 public class AimAndBobTests : InTheCity
 {
     static void Push(Joystick pad, float x, float y, int frames)

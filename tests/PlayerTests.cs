@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J12: the player's life, pickups, death and best round, in the city level.
+// The player's life, pickups, death and best round, in the city level.
 public class PlayerTests : InTheCity
 {
     GameObject Pickup(string tag)

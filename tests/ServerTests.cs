@@ -20,7 +20,7 @@ public sealed class GameServerOnLoopback : IDisposable
     public void Dispose() { server.StopAsync().Wait(); }
 }
 
-// J15 nick registration, J16 player name upload and fetch, through the scripts' own fields and buttons.
+// Nick registration, and the player name's upload and fetch, through the scripts' own fields and buttons.
 public class ServerTests : Play, IClassFixture<GameServerOnLoopback>
 {
     // Runs frames in real time until the condition holds (the replies come over HTTP).

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J13: the shops and the weapon bag, in the city level.
+// The shops and the weapon bag, in the city level.
 public class ShopTests : InTheCity
 {
     static GameObject Hidden(GameObject button)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1-J6: the guns held under the city's camera, fired by touches on the real "shoot" button.
+// The guns held under the city's camera, fired by touches on the real "shoot" button.
 public class WeaponTests : InTheCity
 {
     zombiefinal Zombie(Vector3 position)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J14: the world triggers and the small scripts.
+// The world triggers and the small scripts.
 public class WorldTests : Play
 {
     static GameObject Body(string name, string tag, Vector3 position, bool trigger)

@@ -12,7 +12,7 @@ public class Heard : MonoBehaviour
     void StopAttacking() { stops++; }
 }
 
-// J9 the zombies of the waves, J10 the older enemy scripts.
+// The zombies of the waves, and the older enemy scripts.
 public class ZombieTests : Play
 {
     [Fact]
