@@ -70,12 +70,12 @@ public class ak47 : MonoBehaviour {
 			}
 		}
 		
-		foreach(Touch ub in Input.touches) {
+		foreach(Touch touch in Input.touches) {
 				
 		
 			// Only Stationary touches fire, so a finger resting on the button gives automatic
 			// fire.
-			if(ub.phase == TouchPhase.Stationary && shoot.HitTest(ub.position)){
+			if(touch.phase == TouchPhase.Stationary && shoot.HitTest(touch.position)){
 				
 				
 				// Reserve ammo alone passes this check even with an empty magazine.

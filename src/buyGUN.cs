@@ -52,9 +52,9 @@ public class buyGUN : MonoBehaviour {
 		buy.active = true;
 		
 				
-		foreach(Touch ub in Input.touches) {
+		foreach(Touch touch in Input.touches) {
 				
-		if(ub.phase == TouchPhase.Ended && buy.HitTest(ub.position)){
+		if(touch.phase == TouchPhase.Ended && buy.HitTest(touch.position)){
 				
 				// Other BUY shops are told about the new gun so their arm refers to the gun now
 				// equipped.
@@ -89,10 +89,10 @@ public class buyGUN : MonoBehaviour {
 		Debug.Log(money4buy.money - (gunsmoney[ngun]/2) +"costo ammo");
 		
 		buyAmmo.active = true;
-		foreach(Touch ub in Input.touches) {
+		foreach(Touch touch in Input.touches) {
 				
 		
-		if(ub.phase == TouchPhase.Ended && buyAmmo.HitTest(ub.position)){
+		if(touch.phase == TouchPhase.Ended && buyAmmo.HitTest(touch.position)){
 				arm.SendMessage("RestoreAmmo");
 				ammobuyedmoney();
 				canbuyammo = false;

@@ -38,10 +38,10 @@ public class buyweapon : MonoBehaviour {
 				
 				buy.active = true;
 				
-				foreach(Touch ub in Input.touches) {
+				foreach(Touch touch in Input.touches) {
 				
 		
-					if(ub.phase == TouchPhase.Ended && buy.HitTest(ub.position)){
+					if(touch.phase == TouchPhase.Ended && buy.HitTest(touch.position)){
 				
 						arm.active = false;
 						

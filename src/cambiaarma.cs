@@ -56,10 +56,10 @@ public class cambiaarma : MonoBehaviour {
 		
 		
 		
-		foreach(Touch ub in Input.touches) {
+		foreach(Touch touch in Input.touches) {
 				
 		
-		if(ub.phase == TouchPhase.Ended && switchArea.HitTest(ub.position)){
+		if(touch.phase == TouchPhase.Ended && switchArea.HitTest(touch.position)){
 				
 
 				countweapon+= 1;
@@ -89,7 +89,7 @@ public class cambiaarma : MonoBehaviour {
 		
 		
 		
-		if(ub.phase == TouchPhase.Ended && buy.HitTest(ub.position)){
+		if(touch.phase == TouchPhase.Ended && buy.HitTest(touch.position)){
 				
 			for(int i = 0; i <= 3; i++){
 				if(weaponbag[i] == null){
